@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+using TeroFX.Text;
+using Facebook.Unity;
+
+public class FlipRollStatus : MonoBehaviour
+{
+	public GameObject tapToCancel;
+	public GameObject FlipItText;
+	public bool firstRan = true;
+	void Start ()
+	{
+
+		// firstRan makes sure the text change happens only once per instance.
+		if (GlobalScript.roomSelected == "PoolRoom" && firstRan) {
+			FlipItText.GetComponent<Text> ().text = "Roll It";
+			tapToCancel.GetComponent<Image> ().enabled = false;
+			firstRan = false;
+		}
+	}
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+public class InstantiateObject: MonoBehaviour {
+  Rigidbody rb;
+
+  void Start() {
+    rb = GetComponent < Rigidbody > ();
+    // The spin is -79 to 79 around Y because the int range excludes 160.
+    rb.AddTorque(0, Random.Range(1, 160) - 80, 0);
+    // The object's tag becomes the chosen container and is saved for the next scene.
+    GlobalScript.containerSelected = tag;
+    PlayerPrefs.SetString("containerSelected", GlobalScript.containerSelected);
+  }
+}

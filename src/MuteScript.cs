@@ -1,0 +1,42 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+
+public class MuteScript : MonoBehaviour {
+
+	/// <summary>
+	/// Reads the saved "muted" value, and anything other than "no" becomes "no", so audio starts
+	/// unmuted on every launch.
+	/// </summary>
+	void Start () {
+		GlobalScript.allMuted = PlayerPrefs.GetString ("muted");
+		if (GlobalScript.allMuted != "no") {
+			GlobalScript.allMuted = "no";
+		}
+		if (GlobalScript.allMuted == "no") {
+			GetComponentInChildren<Text> ().text = "Sound On";
+			AudioListener.pause = false;
+		} else {
+			GetComponentInChildren<Text> ().text = "Sound Off";
+			AudioListener.pause = true;
+		}
+	}
+
+	/// <summary>
+	/// Toggles between "yes" and "no" and pauses or resumes all audio through AudioListener.pause,
+	/// then saves the choice.
+	/// </summary>
+	public void muteTapped ()
+	{
+		if (GlobalScript.allMuted == "yes") {
+			GetComponentInChildren<Text> ().text = "Sound On";
+			AudioListener.pause = false;
+			GlobalScript.allMuted = "no";
+		} else {
+			GetComponentInChildren<Text> ().text = "Sound Off";
+			AudioListener.pause = true;
+			GlobalScript.allMuted = "yes";
+		}
+		PlayerPrefs.SetString ("muted", GlobalScript.allMuted.ToString ());
+	}
+}

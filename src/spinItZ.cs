@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class spinItZ : MonoBehaviour
+{
+
+public int speed;
+
+	// Update is called once per frame
+	void Update ()
+	{
+		// Each frame moves only part of the way toward z plus speed, so the rotation rate depends
+		// on both speed and frame time.
+		transform.localEulerAngles = Vector3.Lerp (
+			transform.localEulerAngles,
+			new Vector3 (
+				transform.localEulerAngles.x,
+				transform.localEulerAngles.y,
+				transform.localEulerAngles.z +
+				speed
+			),
+			Time.deltaTime * 4
+		);
+	}
+}

@@ -1,0 +1,63 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public partial class storyMessage : MonoBehaviour {
+    public GameObject messHideObj;
+    public GameObject messShowObj;
+
+    public static string mess;
+
+    private string messStatus;
+
+    private float showTime;
+
+	// Use this for initialization
+	void Start () {
+
+        messShowPos = messShowObj.transform.localPosition;
+        messHidePos = messHideObj.transform.localPosition;
+
+        // OnEnable has already set the status to show, so the banner slides in from the hide
+        // position.
+        this.transform.localPosition = messHidePos;
+
+        showTime = Time.time;
+
+        // mess is read only here, so later changes do not reach the text.
+        this.GetComponentInChildren<Text>().text = mess;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+        if((Vector3.Distance(this.transform.localPosition, messShowPos) > 0.1f && messStatus == "show") || (Vector3.Distance(this.transform.localPosition, messHidePos) > 0.1f && messStatus == "hide"))
+        {
+            if(messStatus == "show")
+            {
+                this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, messShowPos, 3f * Time.deltaTime);
+            }
+
+            if(messStatus == "hide")
+            {
+                this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, messHidePos, 3f * Time.deltaTime);
+            }
+        }
+
+        if(Vector3.Distance(this.transform.localPosition, messHidePos) < 0.1f && messStatus == "hide")
+        {
+            this.gameObject.SetActive(false);
+        }
+
+        // showTime is set only in Start, which runs once, so the three seconds count from the
+        // first start.
+        if(Time.time - showTime > 3.0f)
+        {
+            messStatus = "hide";
+        }
+	}
+
+    void OnEnable()
+    {
+        messStatus = "show";
+    }
+}

@@ -1,14 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using UnityEngine.Advertisements;
-using GameSparks.Core;
-using GameSparks;
-using GameSparks.Api;
-using GameSparks.Api.Requests;
-using GameSparks.Api.Responses;
-using UnityEngine.Purchasing;
-using Facebook.Unity;
 
 /// <summary>
 /// Counts five seconds from the first frame this screen is active, then quits the app.

@@ -10,6 +10,8 @@ public partial class Scanning : MonoBehaviour
 	/// </summary>
 	public static float change = 30f;
 	public bool moveUp;
+	Vector3 scanUpPos;
+	Vector3 scanDownPos;
   
 	// Use this for initialization
 	void Start () {

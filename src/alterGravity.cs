@@ -4,6 +4,7 @@ public partial class alterGravity : MonoBehaviour
 {
 	float tme;
 	AudioSource wind;
+	Vector3 newRot;
 	// Use this for initialization
 	void Start () 
 	{

@@ -7,6 +7,8 @@ public partial class barrel : MonoBehaviour
     /// Time of the last reset; after 17 seconds the prop is put back even if it is still moving.
     /// </summary>
     private float lifetime;
+    private Vector3 startPos;
+    private Quaternion startRot;
 
     // Use this for initialization
     void Start()

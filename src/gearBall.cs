@@ -1,13 +1,13 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TeroFX.Text;
-using Facebook.Unity;
 
 public partial class gearBall : MonoBehaviour
 {
 	float lifetime;
 	Rigidbody rb;
+	Vector3 startPos;
+	Quaternion startRot;
 	void Start ()
 	{
 		startPos = transform.position;

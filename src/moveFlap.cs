@@ -6,6 +6,7 @@ public partial class moveFlap : MonoBehaviour {
 
 	public GameObject swingStart;
 	public GameObject swingEnd;
+	Quaternion swingto;
 
 	// Use this for initialization
 	void Start () {

@@ -10,6 +10,8 @@ public partial class pushCar : MonoBehaviour
 	public float lt;
 	private bool moveBackToNeutral;
 	private Rigidbody rb;
+	private Vector3 startPos;
+	private Quaternion startRot;
    
 	void Start()
 	{

@@ -12,6 +12,7 @@ public partial class rainbowConnection : MonoBehaviour
 	public GameObject rainEnd; 
 	private Color startColor; 
 	private Color clearColor; 
+	private Vector3 rainCenter;
 
 	void Start()
 	{

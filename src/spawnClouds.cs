@@ -12,6 +12,8 @@ public partial class spawnClouds : MonoBehaviour
 	float inBetween;
 	float cloudSpawnTime    = 0;
 	int cloudNum;
+	Vector3 spawnPosition;
+	Quaternion spawnRotation;
 
 	public static int numClouds;
 

@@ -11,6 +11,9 @@ public partial class storyMessage : MonoBehaviour {
 
     private float showTime;
 
+    private Vector3 messShowPos;
+    private Vector3 messHidePos;
+
 	// Use this for initialization
 	void Start () {
 

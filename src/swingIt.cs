@@ -5,6 +5,7 @@ public partial class swingIt : MonoBehaviour
 	bool forward;
 	public GameObject swingStart;
 	public GameObject swingEnd;
+	Quaternion swingto;
 
 	private void Start ()
 	{

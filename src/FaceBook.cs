@@ -3,7 +3,6 @@ using Facebook.Unity;
 using UnityEngine;
 using UnityEngine.UI;
 
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;

@@ -1,9 +1,6 @@
-using GameSparks.Api.Messages;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 
 public class GooglePlus : MonoBehaviour

@@ -1,9 +1,6 @@
-using GameSparks.Api.Messages;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.SocialPlatforms;
-using UnityEngine.SocialPlatforms.GameCenter;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 using System.Text;
 using Facebook.Unity;
@@ -99,12 +96,12 @@ public class LoginButtons : MonoBehaviour
             .Send((response) => {
                 if (!response.HasErrors)
                 {
-                    new ChangeUserDetailsRequest().SetDisplayName(GameSparksManager.userName).Send((changeresponse) => {
-                    });
                     if (GameSparksManager.userName != LoginFieldText.GetComponent<Text>().text)
                     {
                         GameSparksManager.userName = LoginFieldText.GetComponent<Text>().text;
                     }
+                    new ChangeUserDetailsRequest().SetDisplayName(GameSparksManager.userName).Send((changeresponse) => {
+                    });
                     ConnectingText.GetComponent<Text>().text = "Connected.  Please wait . . . . ";
                     ConnectingText.SetActive(true);
 

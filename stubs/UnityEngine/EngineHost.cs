@@ -1,6 +1,7 @@
 // The stand-in's engine loop: what Unity's player does between frames. It keeps the scene,
 // runs one frame at a time (Awake, OnEnable and Start once per component, then Update,
-// FixedUpdate, due coroutines, due Destroys, time advanced), loads scenes, and delivers what a
+// FixedUpdate, due coroutines, due Destroys, time advanced), loads scenes, hands the SDKs'
+// answers to the game at the start of a frame, and delivers what a
 // device and the physics engine would: touches, taps, collisions and triggers. There is no
 // physics solver and no renderer; the caller sets a body's pose where physics would move it.
 using System;
@@ -19,6 +20,7 @@ namespace UnityEngine
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<KeyValuePair<Object, float>> destroys = new List<KeyValuePair<Object, float>>();
         static readonly Dictionary<string, MethodInfo> messages = new Dictionary<string, MethodInfo>();
+        static readonly List<Action> posted = new List<Action>();
         static int frame;
         static bool inFrame;
         static object pendingScene;
@@ -37,6 +39,7 @@ namespace UnityEngine
             scene.Clear();
             coroutines.Clear();
             destroys.Clear();
+            posted.Clear();
             frame = 0;
             inFrame = false;
             pendingScene = null;
@@ -70,6 +73,9 @@ namespace UnityEngine
             try
             {
                 Time.deltaTime = seconds * Time.timeScale;
+                Action[] callbacks = posted.ToArray();
+                posted.Clear();
+                foreach (Action callback in callbacks) callback();
                 Wake();
                 foreach (MonoBehaviour b in Behaviours())
                 {
@@ -138,6 +144,9 @@ namespace UnityEngine
             SendAll(a, "OnTriggerEnter", b.GetComponent<Collider>());
             SendAll(b, "OnTriggerEnter", a.GetComponent<Collider>());
         }
+
+        /// <summary>An SDK's answer, delivered on the main thread at the start of the next frame.</summary>
+        internal static void Post(Action callback) { posted.Add(callback); }
 
         /// <summary>Every object of the scene, active or not.</summary>
         public static IEnumerable<GameObject> SceneObjects() { return scene.ToArray(); }

@@ -10,7 +10,7 @@ using Xunit;
 // The engine stand-in and the game keep static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from a fresh engine and the game's statics at their first values.</summary>
+/// <summary>Each test starts from a fresh engine, and the game's and the stand-ins' statics at their first values.</summary>
 public abstract class GameTest
 {
     static Dictionary<FieldInfo, object> firstValues;
@@ -18,11 +18,10 @@ public abstract class GameTest
     protected GameTest()
     {
         EngineHost.Reset();
-        UnityEngine.Random.InitState(7);
         if (firstValues == null)
         {
             firstValues = new Dictionary<FieldInfo, object>();
-            foreach (Type t in typeof(firstLoadingScript).Assembly.GetTypes())
+            foreach (Type t in typeof(firstLoadingScript).Assembly.GetTypes().Concat(typeof(EngineHost).Assembly.GetTypes()))
             {
                 if (t.IsGenericTypeDefinition) continue;
                 RuntimeHelpers.RunClassConstructor(t.TypeHandle);
@@ -31,6 +30,7 @@ public abstract class GameTest
             }
         }
         foreach (KeyValuePair<FieldInfo, object> first in firstValues) first.Key.SetValue(null, Copy(first.Value));
+        UnityEngine.Random.InitState(7);
     }
 
     /// <summary>A copy of a collection, so that a test's changes stay in that test.</summary>

@@ -4,6 +4,12 @@ using UnityEngine.SceneManagement;
 
 public partial class BatteryScript : MonoBehaviour
 {
+    private Vector3 StartPos;
+    private Vector3 StartLPos;
+    private Quaternion StartLRot;
+    private Vector3 StartLocalScale;
+    private Vector3 flickDir;
+    private Vector3 flickPoint;
 
     /// <summary>
     /// Stays true until a touch begins, so bounces before the player touches make no sound or

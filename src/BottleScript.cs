@@ -4,6 +4,12 @@ using UnityEngine.SceneManagement;
 
 public partial class BottleScript : MonoBehaviour
 {
+    private Vector3 StartPos;
+    private Vector3 StartLPos;
+    private Quaternion StartLRot;
+    private Vector3 StartLocalScale;
+    private Vector3 flickDir;
+    private Vector3 flickPoint;
 
     private bool firstSetOnTable = true;
     private bool firstShake = true;

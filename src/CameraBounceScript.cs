@@ -5,6 +5,9 @@ using UnityEngine.UI;
 
 public partial class CameraBounceScript : MonoBehaviour
 {
+    Vector3 origCameraPos;
+    Vector3 newCameraPos1;
+    Vector3 newCameraPos2;
 
     GameObject mainCamera;
 

@@ -3,6 +3,12 @@ using UnityEngine.SceneManagement;
 
 public partial class CerealBoxScript : MonoBehaviour
 {
+    private Vector3 StartPos;
+    private Vector3 StartLPos;
+    private Quaternion StartLRot;
+    private Vector3 StartLocalScale;
+    private Vector3 flickDir;
+    private Vector3 flickPoint;
 
     /// <summary>
     /// Lives only while the cereal box is the chosen container; otherwise Start destroys the

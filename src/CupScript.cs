@@ -3,6 +3,14 @@ using UnityEngine.SceneManagement;
 
 public partial class CupScript : MonoBehaviour
 {
+    private Vector3 StartPos;
+    private Vector3 StartLPos;
+    private Quaternion StartLRot;
+    private Vector3 StartLocalScale;
+    private Vector3 flickDir;
+    private Vector3 flickPoint;
+    private Vector3 newRoomPos;
+    private Vector3 newRoomRot;
 
     /// <summary>
     /// Cup counterpart of the cereal box script, with extra stair logic. It moves the room after

@@ -1,11 +1,16 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TeroFX.Text;
 using Facebook.Unity;
 
 public partial class CylinderScript : MonoBehaviour
 {
+	private Vector3 StartPos;
+	private Vector3 StartLPos;
+	private Quaternion StartLRot;
+	private Vector3 StartLocalScale;
+	private Vector3 flickDir;
+	private Vector3 flickPoint;
 
 	Rigidbody rb;
 	float flipTime, objVel, objVelPrev, dx, dy, dz, sd, startY;

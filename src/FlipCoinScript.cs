@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class FlipCoinScript : MonoBehaviour 
 {
+	public Vector3 scoreCoinPos;
+	public Vector3 mainCameraPos;
 	public float startTime;
 	public int coinPhase = 1;
 	public float soundTime;

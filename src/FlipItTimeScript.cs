@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TeroFX.Text;
 using Facebook.Unity;
 
 public partial class FlipItTimeScript : MonoBehaviour
 {
+	Vector3 flipItTimeShowPos;
+	Vector3 flipItTimeHidePos;
 	public GameObject flipItTimeHidePosObj;
 	public GameObject flipItTimeShowPosObj;
 

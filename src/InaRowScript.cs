@@ -2,10 +2,8 @@ using UnityEngine;
 
 using GameSparks.Core;
 using GameSparks.Api;
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
-using GameSparks.RT;
 
 using UnityEngine.SceneManagement;
 

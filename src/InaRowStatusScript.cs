@@ -3,13 +3,13 @@ using UnityEngine.UI;
 
 using GameSparks.Core;
 using GameSparks.Api;
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
-using GameSparks.RT;
 using UnityEngine.SceneManagement;
 
 public partial class InaRowStatusScript : MonoBehaviour {
+	Vector3 showPos;
+	Vector3 hidePos;
 
 	public GameObject InaRowStatusStartPos;
 	public GameObject InaRowStatusHidePos;

@@ -2,19 +2,13 @@ using UnityEngine;
 
 using GameSparks.Core;
 using GameSparks.Api;
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
-using GameSparks.RT;
 
 using Facebook.Unity;
 
-using UnityStandardAssets.ImageEffects;
 
-using UnityEngine.Advertisements;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.EventSystems;
-using UnityEngine.Purchasing;
 
 public class MiscTableObjectScript : MonoBehaviour
 {

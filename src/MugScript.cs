@@ -4,22 +4,22 @@ using UnityEngine.SceneManagement;
 
 using GameSparks.Core;
 using GameSparks.Api;
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
-using GameSparks.RT;
 
 using Facebook.Unity;
 
-using UnityStandardAssets.ImageEffects;
 
-using UnityEngine.Advertisements;
 using System;
-using UnityEngine.SocialPlatforms.GameCenter;
 using UnityEngine.EventSystems;
-using UnityEngine.Purchasing;
 
 public partial class MugScript : MonoBehaviour {
+    private Vector3 StartPos;
+    private Vector3 StartLPos;
+    private Quaternion StartLRot;
+    private Vector3 StartLocalScale;
+    private Vector3 flickDir;
+    private Vector3 flickPoint;
 
     /// <summary>
     /// The mug's flip logic follows the hammer's, but with different force, push point, landing

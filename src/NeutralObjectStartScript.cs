@@ -3,6 +3,14 @@ using UnityEngine.SceneManagement;
 
 public partial class NeutralObjectStartScript : MonoBehaviour
 {	
+	private Vector3 StartPos;
+	private Vector3 StartLPos;
+	private Quaternion StartLRot;
+	private Vector3 StartLocalScale;
+	private Vector3 flickDir;
+	private Vector3 flickPoint;
+	private Vector3 newRoomPos;
+	private Quaternion newRoomRot;
 	private bool firstSetOnTable = true;
 	private bool firstShake = true;
 	private Rigidbody rb; 

@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class StatusPlanesScript : MonoBehaviour
 {
+	Vector3 statusShowPos;
+	Vector3 statusHidePos;
 	public GameObject statusHidePosObj;
 	public GameObject statusShowPosObj;
 	

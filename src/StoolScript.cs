@@ -3,6 +3,12 @@ using UnityEngine.SceneManagement;
 
 public partial class StoolScript : MonoBehaviour
 {
+	private Vector3 StartPos;
+	private Vector3 StartLPos;
+	private Quaternion StartLRot;
+	private Vector3 StartLocalScale;
+	private Vector3 flickDir;
+	private Vector3 flickPoint;
 	private Rigidbody rb;
 	private float flipTime;
 	private float objVel;

@@ -1,4 +1,3 @@
-using GameSparks.Api.Messages;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
@@ -8,6 +7,12 @@ using UnityEngine.UI;
 
 public partial class WineScript : MonoBehaviour
 {
+    private Vector3 StartPos;
+    private Vector3 StartLPos;
+    private Quaternion StartLRot;
+    private Vector3 StartLocalScale;
+    private Vector3 flickDir;
+    private Vector3 flickPoint;
 
     /// <summary>
     /// False from touch start until the flip ends; collisions only give feedback while it is false.

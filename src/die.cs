@@ -4,6 +4,13 @@ using UnityEngine.SceneManagement;
 
 public partial class die : MonoBehaviour
 {
+	Vector3 StartPos;
+	Quaternion StartRot;
+	Vector3 cameraPos;
+	Vector3 cameraRot;
+	Quaternion cameraQRot;
+	Vector3 flickDir;
+	Vector3 flickPoint;
 	//rewards
 	public GameObject Reward;
 	public GameObject RewardAmount;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TeroFX.Text;
 using Facebook.Unity;
 
 /// <summary>

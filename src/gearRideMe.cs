@@ -1,11 +1,12 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
-using TeroFX.Text;
 using Facebook.Unity;
 
 public partial class gearRideMe : MonoBehaviour
 {
+	Vector3 origScale;
+	Vector3 otherScale;
 
 	public GameObject cylinder;
 

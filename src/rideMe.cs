@@ -2,6 +2,8 @@ using UnityEngine;
 
 public partial class rideMe : MonoBehaviour
 {
+	Vector3 origScale;
+	Vector3 otherScale;
 	void Start()
 	{
 		// Requires containerSelectedGO to exist before this Start runs.

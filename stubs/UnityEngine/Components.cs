@@ -38,6 +38,7 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddedForces.Add(force); }
         public void AddForceAtPosition(Vector3 force, Vector3 position, ForceMode mode = ForceMode.Force) { AddedForces.Add(force); }
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddedTorques.Add(torque); }
+        public void AddTorque(float x, float y, float z) { AddedTorques.Add(new Vector3(x, y, z)); }
         public void AddRelativeTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { AddedTorques.Add(transform.TransformDirection(torque)); }
     }
 

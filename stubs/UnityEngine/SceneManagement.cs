@@ -42,7 +42,12 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; private set; }
+        public event System.Action<AsyncOperation> completed;
 
-        internal void Complete() { isDone = true; }
+        internal void Complete()
+        {
+            isDone = true;
+            completed?.Invoke(this);
+        }
     }
 }

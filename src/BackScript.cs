@@ -5,6 +5,8 @@ using UnityEngine.SceneManagement;
 
 public partial class BackScript : MonoBehaviour
 {
+    private Vector3 push;
+    private Vector3 twist;
 
 
     /// <summary>

@@ -1,6 +1,11 @@
 using UnityEngine;
 
 public partial class BackToMainArrowScript : MonoBehaviour {
+	Vector3 newMenuCameraPos;
+	Vector3 newMenuCameraLookAt;
+	Vector3 newBankPos;
+	Vector3 la;
+	Quaternion GCStartRot;
 
 	GameObject menuCamera;
 	GameObject bank;

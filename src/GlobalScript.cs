@@ -34,6 +34,27 @@ public static class GlobalScript
     public static AudioSource audioSource { get { return maincamera.GetComponent<AudioSource>(); } }
 
     public static bool loading;
+    public static bool leaving;
+
+    // The main menu's view: the panel shown, where the camera is, and the tile last tapped.
+    public static string menuViewing = "";
+    public static Vector3 mainCameraPos;
+    public static Vector3 touchedPos;
+    public static float menuZoomTime = 0.5f;
+    public static string comingFromScene = "";
+    public static bool spinGetCoins;
+    public static bool showConnectionStatus;
+
+    // Sound: "yes" when all audio is muted; the music player's track and pause (1) state.
+    public static string allMuted = "no";
+    public static int musicPaused;
+    public static int mp3PlayerTrackNo = 1;
+    public static bool showSwipeTooSmall;
+
+    // Objects the player has unlocked (1) beyond the starting ones.
+    public static int cupLocked, waterjugLocked, mugLocked, cerealboxLocked, cylinderLocked, wineLocked, batteryLocked,
+        trafficconeLocked, hammerLocked, stumpLocked, stoolLocked, greenbottleLocked, bottleLocked, markerLocked,
+        discusLocked, dumptruckLocked, flashlightLocked, mailboxLocked, ketchupLocked;
 
     //============================================ the flip
 
@@ -73,6 +94,8 @@ public static class GlobalScript
         { "monitorFlips", 0 },
         { "pitcherFlips", 0 },
         { "CerealBoxFlips", 0 },
+        { "TeapotFlips", 0 },
+        { "TrafficConeFlips", 0 },
     };
 
     public static int cupFlip { get { return flipCounts["CupFlips"]; } set { flipCounts["CupFlips"] = value; } }
@@ -97,6 +120,8 @@ public static class GlobalScript
     public static int monitorFlip { get { return flipCounts["monitorFlips"]; } set { flipCounts["monitorFlips"] = value; } }
     public static int pitcherFlip { get { return flipCounts["pitcherFlips"]; } set { flipCounts["pitcherFlips"] = value; } }
     public static int cerealboxFlip { get { return flipCounts["CerealBoxFlips"]; } set { flipCounts["CerealBoxFlips"] = value; } }
+    public static int teapotFlip { get { return flipCounts["TeapotFlips"]; } set { flipCounts["TeapotFlips"] = value; } }
+    public static int trafficconeFlip { get { return flipCounts["TrafficConeFlips"]; } set { flipCounts["TrafficConeFlips"] = value; } }
 
     public static void cupFlipped() { flipped("CupFlips"); }
     public static void mugFlipped() { flipped("MugFlips"); }
@@ -191,6 +216,17 @@ public static class GlobalScript
 
     public static int flipCoins;
     public static bool givingCoins;
+    public static bool loadingCoins;
+
+    /// <summary>Shows the balance on the scene's coin counter.</summary>
+    public static void refreshShownFlipCoins()
+    {
+        GameObject counter = GameObject.Find("FlipCoins");
+        if (counter != null)
+        {
+            counter.GetComponentInChildren<Text>().text = flipCoins.ToString();
+        }
+    }
     public static float tableBonus = 1f;
 
     /// <summary>What a flip's coins are multiplied by: the table's bonus, times the streak on a run.</summary>
@@ -212,6 +248,7 @@ public static class GlobalScript
         yield return null;
         int paid = Mathf.RoundToInt(coins * payout);
         flipCoins += paid;
+        refreshShownFlipCoins();
         for (int i = 0; i < paid; i++)
         {
             SpawnCoin();
@@ -249,6 +286,7 @@ public static class GlobalScript
     public static void rewardCoins(int coins)
     {
         showMessage("Knocked Off!\nReward = " + coins);
+        refreshShownFlipCoins();
         givingCoins = false;
     }
 
@@ -258,6 +296,7 @@ public static class GlobalScript
     public static void dieRolled(int coins)
     {
         flipCoins += coins;
+        refreshShownFlipCoins();
         if (coins > 0)
         {
             prevFlipped = true;
@@ -288,6 +327,21 @@ public static class GlobalScript
         camera.localPosition = origin;
     }
 
+    /// <summary>Shakes the zooming menu camera about mainCameraPos, where the caller has just put it, then sets it back there.</summary>
+    public static IEnumerator zoomShake(float duration, float magnitude)
+    {
+        Transform camera = maincamera.transform;
+        float start = Time.time;
+        while (Time.time - start < duration)
+        {
+            camera.position = mainCameraPos + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0f) * magnitude;
+            yield return null;
+        }
+        camera.position = mainCameraPos;
+    }
+
+    public static void playZoom() { playSound("Sounds/zoom"); }
+
     public static void playSuccessSound() { playSound("Sounds/success"); }
 
     /// <summary>A landing's bounce: its sound and a short sway of the camera.</summary>
@@ -308,6 +362,23 @@ public static class GlobalScript
 
     public static void slowTime() { Time.timeScale = 0.5f; }
     public static void unSlowTime() { Time.timeScale = 1f; }
+
+    /// <summary>The exit message, which drops and quits the game.</summary>
+    public static void SpawnExitMessage() { popUp("ExitMessage").AddComponent<ExitMessageScript>(); }
+
+    /// <summary>The connection-issue pop-up; a tap on it goes to Get Coins.</summary>
+    public static void SpawnConnectionIssue() { popUp("ConnectionIssue").AddComponent<ConnectionIssueScript>(); }
+
+    /// <summary>A pop-up held in front of the camera until its own script lets it drop.</summary>
+    static GameObject popUp(string prefab)
+    {
+        Transform camera = maincamera.transform;
+        GameObject shown = Object.Instantiate(Resources.Load(prefab, typeof(GameObject)), camera.position + camera.forward * 2f, camera.rotation) as GameObject;
+        shown.AddComponent<Rigidbody>().isKinematic = true;
+        shown.AddComponent<AudioSource>();
+        shown.AddComponent<Collider>();
+        return shown;
+    }
 
     /// <summary>Loads a scene; loading stays set until it has loaded.</summary>
     public static void LoadScene(int scene)

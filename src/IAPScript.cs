@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class IAPScript: MonoBehaviour {
+  Vector3 push;
+  Vector3 twist;
   Rigidbody rb;
   AudioSource audioSource;
   int soundNum;

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class LInksScript: MonoBehaviour {
+  Vector3 push;
+  Vector3 twist;
   Rigidbody rb;
   AudioSource audioSource;
   AudioClip bounce1;

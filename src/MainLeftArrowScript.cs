@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class MainLeftArrowScript : MonoBehaviour {
+	Vector3 newMenuCameraPos;
+	Vector3 newBankPos;
 
 	GameObject menuCamera;
 	GameObject bank;

@@ -1,6 +1,8 @@
 using UnityEngine;
 
 public partial class MainRightArrowScript : MonoBehaviour {
+	Vector3 newMenuCameraPos;
+	Vector3 newBankPos;
 
 	GameObject menuCamera;
 	GameObject bank;

@@ -1,6 +1,9 @@
 using UnityEngine;
 
 public partial class MenuEnter: MonoBehaviour {
+  Vector3 origPos;
+  Quaternion origRot;
+  Vector3 startPos;
   int cardinal;
   int section;
   int rx;

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class MenuExitScript: MonoBehaviour {
+  Vector3 push;
+  Vector3 twist;
   Rigidbody rb;
   AudioClip bounce1;
   AudioClip bounce2;

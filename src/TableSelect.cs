@@ -5,6 +5,9 @@ using GameSparks.Core;
 
 
 public partial class TableSelect : MonoBehaviour {
+	private Vector3 unlockSmall;
+	private Vector3 unlockBig;
+	private Vector3 origScale;
 	public GameObject UnlockImage;
 	public GameObject UnlockButton;
 	public GameObject MainCanvas;

@@ -2,6 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class Tutorial : MonoBehaviour {
+	Vector3 pos1;
+	Vector3 pos2;
 
 	float arrowSpeed = 1f;
 	int arrowStage = 1;

@@ -3,6 +3,11 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 public partial class menu3dObject: MonoBehaviour {
+  Vector3 mainCameraPos;
+  Vector3 startPos;
+  static Vector3 startWrapperPos;
+  Vector3 push;
+  Vector3 twist;
   Rigidbody rb;
   public static GameObject maincamera;
   public static GameObject staticCanvasWrapper;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 
 /// <summary>
 /// Plays bundled tracks 1-16 in rotation on the AudioSource of mp3Player and shows the current

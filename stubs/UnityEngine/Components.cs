@@ -193,6 +193,11 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>The legacy screen-space texture; nothing here reads its image.</summary>
+    public class GUITexture : Behaviour
+    {
+    }
+
     public class TextMesh : Component
     {
         public string text;

@@ -55,6 +55,7 @@ namespace UnityEngine
             Time.timeScale = 1f;
             Input.current = new Touch[0];
             Input.keys.Clear();
+            Input.buttonsDown.Clear();
             PlayerPrefs.values.Clear();
             Application.targetFrameRate = -1;
             QualitySettings.vSyncCount = 1;
@@ -103,6 +104,7 @@ namespace UnityEngine
             {
                 inFrame = false;
                 Input.current = new Touch[0];
+                Input.buttonsDown.Clear();
                 Time.time += Time.deltaTime;
             }
         }
@@ -116,6 +118,9 @@ namespace UnityEngine
 
         /// <summary>The touches that the next frame reads from Input.</summary>
         public static void Touches(params Touch[] touches) { Input.current = touches; }
+
+        /// <summary>The named input button goes down in the next frame.</summary>
+        public static void PressButton(string name) { Input.buttonsDown.Add(name); }
 
         public static void HoldKey(KeyCode key, bool down)
         {

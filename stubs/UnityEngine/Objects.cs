@@ -109,6 +109,8 @@ namespace UnityEngine
                 if (!(transform is RectTransform)) transform.ReplaceWith(new RectTransform());
                 if (type == typeof(RectTransform)) return transform;
             }
+            foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(required.m_Type0) == null) AddComponent(required.m_Type0);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
@@ -121,12 +123,19 @@ namespace UnityEngine
             return default(T);
         }
 
+        Component GetComponent(Type type)
+        {
+            foreach (Component c in components) if (type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+
+        /// <summary>This object's own component, else the first on an active child, depth first.</summary>
         public T GetComponentInChildren<T>()
         {
-            if (!activeInHierarchy) return default(T);
             foreach (Component c in components) if (c is T t) return t;
             foreach (Transform child in transform.children)
             {
+                if (!child.gameObject.activeSelf) continue;
                 T found = child.gameObject.GetComponentInChildren<T>();
                 if (found != null) return found;
             }
@@ -201,6 +210,15 @@ namespace UnityEngine
 
     public class YieldInstruction
     {
+    }
+
+    /// <summary>Adding the component adds the required one first, where the object lacks it.</summary>
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0;
+
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
     }
 
     public sealed class Coroutine : YieldInstruction

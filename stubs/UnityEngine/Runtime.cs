@@ -29,11 +29,15 @@ namespace UnityEngine
     {
         internal static Touch[] current = new Touch[0];
         internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        internal static readonly HashSet<string> buttonsDown = new HashSet<string>();
 
         public static Touch[] touches { get { return (Touch[])current.Clone(); } }
         public static int touchCount { get { return current.Length; } }
         public static Touch GetTouch(int index) { return current[index]; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+
+        /// <summary>True in the frame that the button went down.</summary>
+        public static bool GetButtonDown(string buttonName) { return buttonsDown.Contains(buttonName); }
     }
 
     public static class Screen

@@ -14,6 +14,12 @@ namespace UnityEngine.SceneManagement
 
         public string name { get; }
         public int buildIndex { get; }
+
+        /// <summary>The objects at the top of the scene's hierarchy, active or not.</summary>
+        public GameObject[] GetRootGameObjects()
+        {
+            return System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(EngineHost.SceneObjects(), go => go.transform.parent == null));
+        }
     }
 
     public static class SceneManager

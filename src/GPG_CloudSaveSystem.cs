@@ -1,0 +1,37 @@
+using UnityEngine;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi.SavedGame;
+
+/// <summary>
+/// The player's coin balance in their Google Play saved games.
+/// </summary>
+public class GPG_CloudSaveSystem
+{
+    const string coinsSave = "flipCoins";
+
+    /// <summary>
+    /// Reads the saved balance into the coins and shows it; loadingCoins is cleared once the read
+    /// is over, whatever its outcome.
+    /// </summary>
+    public void LoadFromCloud()
+    {
+        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(coinsSave, DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime, (openStatus, game) => {
+            if (openStatus != SavedGameRequestStatus.Success)
+            {
+                Debug.Log("FLIPIT - could not open the saved coins : " + openStatus);
+                GlobalScript.loadingCoins = false;
+                return;
+            }
+            PlayGamesPlatform.Instance.SavedGame.ReadBinaryData(game, (readStatus, data) => {
+                int coins;
+                if (readStatus == SavedGameRequestStatus.Success && int.TryParse(System.Text.Encoding.UTF8.GetString(data), out coins))
+                {
+                    GlobalScript.flipCoins = coins;
+                }
+                GlobalScript.refreshShownFlipCoins();
+                GlobalScript.loadingCoins = false;
+            });
+        });
+    }
+}

@@ -6,6 +6,9 @@ using GameSparks.Api.Responses;
 
 
 public partial class StorySelect : MonoBehaviour {
+	private Vector3 unlockSmall;
+	private Vector3 unlockBig;
+	private Vector3 origScale;
 	public GameObject UnlockImage;
 	public GameObject UnlockButton;
 	public GameObject MainCanvas;

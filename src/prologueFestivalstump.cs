@@ -3,6 +3,8 @@ using UnityEngine.UI;
 
 public partial class prologueFestivalstump : MonoBehaviour
 {
+    Vector3 txtPos;
+    Vector3 markerPos;
 
     public GameObject stumpEyes;
 	public GameObject stumpMouth;

@@ -4,6 +4,7 @@ using UnityEngine.UI;
 
 public partial class prologueIntro : MonoBehaviour
 {
+    Vector3 txtPos;
     //text Pane graphic. the border thing
     public GameObject textGraphic;
     //UI character

@@ -4,6 +4,9 @@ using UnityEngine.UI;
 
 public partial class prologueLivingunder : MonoBehaviour
 {
+    Vector3 txtPos;
+    Vector3 vuzPos;
+    Vector3 mikePos;
     //characters
     public GameObject mike;
     public GameObject mikeEyes;

@@ -3,6 +3,7 @@ using UnityEngine;
 
 public partial class prologueMeetthefamily : MonoBehaviour
 {
+    Vector3 txtPos;
     /// <summary>
     /// Being static, these flags keep their values across scene loads unless something else resets
     /// them.

@@ -4,6 +4,8 @@ using UnityEngine.UI;
 
 public partial class prologueParade : MonoBehaviour
 {
+    Vector3 txtPos;
+    Vector3 cupPos, discusPos, pitcherPos, greenbottlePos, firstpairPos, secondpairPos, thirdpairPos, frontkatanaPos, cubetruckPos, cubetruckRot;
     /// <summary>
     /// Scene objects assigned in the Inspector. canvas and camera are overwritten by Find in Start,
     /// and BackToMenu is found by name there too.

@@ -3,6 +3,7 @@ using UnityEngine.UI;
 
 public partial class prologueTalktoteapot : MonoBehaviour
 {
+    Vector3 txtPos;
     // Each Dialog has:  String of Text, "teapot", "cup" or "" for who talks, sprite names for cup eyes and mouth,
     //    x/y/z position for the cup, sprite names for teapot mouth and eyes, x/y/z position for the teapot
 

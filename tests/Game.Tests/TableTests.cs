@@ -193,3 +193,32 @@ public class TableTests : TableTest
         Assert.Single(room.GetComponent<Rigidbody>().AddedTorques);
     }
 }
+
+public class StairRoomTests : TableTest
+{
+    [Fact]
+    public void EachHighLandingClimbsAStairAndTheLastMovesTheStoryOn()
+    {
+        GlobalScript.containerSelected = "Cup";
+        GlobalScript.roomSelected = "prologueRedstairs";
+        GameSparksManager.sm_progress[0] = 1;
+        GameObject room = Make("prologueRedstairs");
+        GameObject cup = Flippable("Cup", typeof(CupScript));
+        Run(1.1f);
+        Assert.Equal("Flip cup up stairs.\n5 flip(s) left", Message);
+        for (int stair = 1; stair <= 5; stair++)
+        {
+            Swipe(1000);
+            cup.transform.localEulerAngles = new Vector3(0, 180, 0);
+            cup.transform.position = new Vector3(0, 1.1f, 0);
+            Run(GlobalScript.flipWaitTime + 0.1f);
+            Assert.Equal(stair, GlobalScript.whichStair);
+            if (stair < 5) Assert.Equal("Flip cup up stairs.\n" + (5 - stair) + " flip(s) left", Message);
+            Run(2f);
+        }
+        Assert.True(room.transform.position.y < 0f);
+        Assert.Equal(2, GameSparksManager.sm_progress[0]);
+        Assert.Equal(2, Posted("smPrologue"));
+        Assert.Equal(12, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+    }
+}

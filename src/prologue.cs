@@ -1,0 +1,53 @@
+using System;
+using UnityEngine;
+using GameSparks.Api.Requests;
+
+/// <summary>
+/// The prologue story (story 0): its chapters in order, the cut scenes shown in the story's
+/// scene and the stair rooms played on the flip table, and the step from one to the next.
+/// </summary>
+public static class prologue
+{
+    const int story = 0;
+    const int storyScene = 12;
+
+    public static readonly string[] chapters = {
+        "prologueIntro", "prologueRedstairs", "prologueMeetthefamily", "prologuePreparade", "prologueParade",
+        "prologuePostparade", "prologueTalktoteapot", "prologueLivingunder", "prologueFestivalstump" };
+
+    static readonly string[] stairRooms = { "prologueRedstairs", "prologuePreparade", "prologuePostparade" };
+
+    /// <summary>
+    /// The chapter shown is over: raises the story's progress and keeps it on the server, then
+    /// opens the next chapter, or the menu once the story is completed.
+    /// </summary>
+    public static void nextChapter()
+    {
+        int progress = ++GameSparksManager.sm_progress[story];
+        bool completed = progress >= GameSparksManager.sm_chapters[story];
+        LogEventRequest save = new LogEventRequest().SetEventKey(GameSparksManager.sm_locknames[story]).SetEventAttribute("scorer", progress);
+        if (completed)
+        {
+            GameSparksManager.sm_completed[story] = true;
+            save.SetEventAttribute("completed", 1);
+        }
+        save.Send((response) => {
+            if (response.HasErrors) { Debug.Log("FLIPIT - could not save " + GameSparksManager.sm_locknames[story] + " : " + response.Errors.JSON); }
+            storyMessage.mess = GameSparksManager.sm_realnames[story] + (completed ? "\nCompleted" : "\nChapter " + (progress + 1));
+            if (completed)
+            {
+                GlobalScript.LoadScene(2);
+            }
+            else if (Array.IndexOf(stairRooms, chapters[progress]) >= 0)
+            {
+                GlobalScript.containerSelected = "Cup";
+                GlobalScript.roomSelected = chapters[progress];
+                GlobalScript.LoadScene(3);
+            }
+            else
+            {
+                GlobalScript.LoadScene(storyScene);
+            }
+        });
+    }
+}

@@ -26,6 +26,11 @@ public static class GlobalScript
         set { placedObject = value; }
     }
 
+    // In AR: the dropped object's sound and where it was dropped, and how far above it coins start.
+    public static AudioSource containerSelectedAS;
+    public static Vector3 dropObjectStart;
+    public static float dropY = 0.5f;
+
     public static GameObject table { get { return GameObject.Find("Table"); } }
     public static GameObject room { get { return GameObject.Find(roomSelected); } }
     public static GameObject maincamera { get { return GameObject.Find("Main Camera"); } }
@@ -270,11 +275,15 @@ public static class GlobalScript
         }
     }
 
-    /// <summary>One coin that flies from the object to the coin counter.</summary>
+    /// <summary>One coin that flies from the object to the coin counter; in AR it starts where the drop set.</summary>
     public static void SpawnCoin()
     {
         GameObject selected = containerSelectedGO;
         Vector3 at = selected != null ? selected.transform.position + new Vector3(0f, 0.5f, 0f) : Vector3.zero;
+        if (SceneManager.GetActiveScene().name == "cupwarsARKit" || SceneManager.GetActiveScene().name == "cupwarsAR")
+        {
+            at = GameSparksManager.spawnCoinPos;
+        }
         GameObject coin = Object.Instantiate(Resources.Load("FlipCoin", typeof(GameObject)), at, Quaternion.identity) as GameObject;
         coin.tag = "FlipCoin";
         coin.AddComponent<AudioSource>();

@@ -208,6 +208,12 @@ namespace UnityEngine
     {
         public float fieldOfView = 60f;
 
+        /// <summary>A screen point in 0..1 across the screen, as the device's screen is the camera's view.</summary>
+        public Vector3 ScreenToViewportPoint(Vector3 position)
+        {
+            return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z);
+        }
+
         /// <summary>The first enabled camera tagged MainCamera.</summary>
         public static Camera main
         {

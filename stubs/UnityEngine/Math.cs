@@ -263,9 +263,32 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
     }
 
+    /// <summary>A pose as a matrix: rotation and scale in the first three columns, position in the fourth.</summary>
+    public struct Matrix4x4
+    {
+        public float m00, m01, m02, m03;
+        public float m10, m11, m12, m13;
+        public float m20, m21, m22, m23;
+        public float m30, m31, m32, m33;
+
+        public static Matrix4x4 TRS(Vector3 position, Quaternion rotation, Vector3 scale)
+        {
+            Vector3 x = rotation * new Vector3(scale.x, 0, 0), y = rotation * new Vector3(0, scale.y, 0), z = rotation * new Vector3(0, 0, scale.z);
+            return new Matrix4x4
+            {
+                m00 = x.x, m01 = y.x, m02 = z.x, m03 = position.x,
+                m10 = x.y, m11 = y.y, m12 = z.y, m13 = position.y,
+                m20 = x.z, m21 = y.z, m22 = z.z, m23 = position.z,
+                m33 = 1f
+            };
+        }
+    }
+
     public struct LayerMask
     {
         public int value;
+
+        public static implicit operator LayerMask(int value) { return new LayerMask { value = value }; }
     }
 
     public static class Mathf

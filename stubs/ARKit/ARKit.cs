@@ -15,14 +15,11 @@ namespace UnityEngine.XR.iOS
 
     public enum ARHitTestResultType : long
     {
-        ARHitTestResultTypeFeaturePoint = 1,
-        ARHitTestResultTypeExistingPlane = 8,
         ARHitTestResultTypeExistingPlaneUsingExtent = 16
     }
 
     public struct ARHitTestResult
     {
-        public ARHitTestResultType type;
         public double distance;
         public Matrix4x4 worldTransform;
     }
@@ -69,7 +66,7 @@ namespace UnityEngine.XR.iOS
                 hit.y = s.center.y;
                 if (t > 0 && Math.Abs(hit.x - s.center.x) <= s.extent.x / 2 && Math.Abs(hit.z - s.center.z) <= s.extent.y / 2)
                 {
-                    hits.Add(new ARHitTestResult { type = types, distance = Vector3.Distance(origin, hit), worldTransform = Matrix4x4.TRS(hit, Quaternion.identity, Vector3.one) });
+                    hits.Add(new ARHitTestResult { distance = Vector3.Distance(origin, hit), worldTransform = Matrix4x4.TRS(hit, Quaternion.identity, Vector3.one) });
                 }
             }
             hits.Sort((a, b) => a.distance.CompareTo(b.distance));

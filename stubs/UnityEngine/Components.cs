@@ -44,7 +44,6 @@ namespace UnityEngine
 
     public class Collider : Component
     {
-        public bool enabled = true;
     }
 
     public struct ContactPoint
@@ -64,7 +63,6 @@ namespace UnityEngine
         public GameObject gameObject { get; }
         public Transform transform { get { return gameObject.transform; } }
         public Rigidbody rigidbody { get { return gameObject.GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return gameObject.GetComponent<Collider>(); } }
         public ContactPoint[] contacts { get; }
     }
 
@@ -119,8 +117,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         Material own;
-
-        public bool enabled = true;
 
         /// <summary>The renderer's own material, made on first use as Unity does.</summary>
         public Material material { get { return own ?? (own = new Material()); } set { own = value; } }

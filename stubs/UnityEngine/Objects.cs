@@ -272,8 +272,6 @@ namespace UnityEngine
             set { SetParent(value); }
         }
 
-        public int childCount { get { return children.Count; } }
-
         public void SetParent(Transform newParent) { SetParent(newParent, true); }
 
         /// <summary>Keeps the world pose unless worldPositionStays is false.</summary>

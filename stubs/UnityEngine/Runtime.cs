@@ -20,10 +20,9 @@ namespace UnityEngine
     {
         public TouchPhase phase { get; set; }
         public Vector2 position { get; set; }
-        public int fingerId { get; set; }
     }
 
-    public enum KeyCode { None = 0, UpArrow = 273, DownArrow = 274 }
+    public enum KeyCode { UpArrow = 273, DownArrow = 274 }
 
     public static class Input
     {
@@ -56,7 +55,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static void SetString(string key, string value) { values[key] = value; }
-        public static bool HasKey(string key) { return values.ContainsKey(key); }
     }
 
     public static class Application

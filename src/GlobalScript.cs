@@ -325,28 +325,25 @@ public static class GlobalScript
     /// <summary>Shakes the main camera for the given seconds and size, then puts it back.</summary>
     public static IEnumerator Shake(float duration, float magnitude)
     {
-        Transform camera = maincamera.transform;
-        Vector3 origin = camera.localPosition;
-        float start = Time.time;
-        while (Time.time - start < duration)
-        {
-            camera.localPosition = origin + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0f) * magnitude;
-            yield return null;
-        }
-        camera.localPosition = origin;
+        return shakeCamera(maincamera.transform.position, duration, magnitude);
     }
 
     /// <summary>Shakes the zooming menu camera about mainCameraPos, where the caller has just put it, then sets it back there.</summary>
     public static IEnumerator zoomShake(float duration, float magnitude)
     {
+        return shakeCamera(mainCameraPos, duration, magnitude);
+    }
+
+    static IEnumerator shakeCamera(Vector3 origin, float duration, float magnitude)
+    {
         Transform camera = maincamera.transform;
         float start = Time.time;
         while (Time.time - start < duration)
         {
-            camera.position = mainCameraPos + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0f) * magnitude;
+            camera.position = origin + new Vector3(Random.Range(-1f, 1f), Random.Range(-1f, 1f), 0f) * magnitude;
             yield return null;
         }
-        camera.position = mainCameraPos;
+        camera.position = origin;
     }
 
     public static void playZoom() { playSound("Sounds/zoom"); }

@@ -114,6 +114,7 @@ namespace UnityEngine
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
+            EngineHost.RefreshEnabled(this);
             return c;
         }
 

@@ -1,9 +1,9 @@
 // The stand-in's engine loop: what Unity's player does between frames. It keeps the scene,
 // runs one frame at a time (Awake, OnEnable and Start once per component, then Update,
 // FixedUpdate, due coroutines, due Destroys, time advanced), loads scenes, hands the SDKs'
-// answers to the game at the start of a frame, and delivers what a
-// device and the physics engine would: touches, taps, collisions and triggers. There is no
-// physics solver and no renderer; the caller sets a body's pose where physics would move it.
+// answers to the game at the start of a frame, and delivers what a device and the physics
+// engine would: touches, taps, collisions and triggers. There is no physics solver and no
+// renderer; the caller sets a body's pose where physics would move it.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -266,11 +266,7 @@ public static class GlobalScript
     {
         for (int i = 0; i < coins; i++)
         {
-            GameObject coin = Object.Instantiate(Resources.Load("FlipCoin", typeof(GameObject)), position, Quaternion.identity) as GameObject;
-            coin.tag = "FlipCoin";
-            coin.AddComponent<AudioSource>();
-            coin.AddComponent<Rigidbody>();
-            coin.AddComponent<DropCoinScript>();
+            coin(position).AddComponent<DropCoinScript>();
             yield return null;
         }
     }
@@ -284,11 +280,17 @@ public static class GlobalScript
         {
             at = GameSparksManager.spawnCoinPos;
         }
+        coin(at).AddComponent<FlipCoinScript>();
+    }
+
+    /// <summary>A coin with its body and sound; the caller gives it the script that moves it.</summary>
+    static GameObject coin(Vector3 at)
+    {
         GameObject coin = Object.Instantiate(Resources.Load("FlipCoin", typeof(GameObject)), at, Quaternion.identity) as GameObject;
         coin.tag = "FlipCoin";
         coin.AddComponent<AudioSource>();
         coin.AddComponent<Rigidbody>();
-        coin.AddComponent<FlipCoinScript>();
+        return coin;
     }
 
     /// <summary>Tells of coins that the caller has just given.</summary>

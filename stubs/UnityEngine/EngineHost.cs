@@ -3,13 +3,13 @@
 // FixedUpdate, due coroutines, due Destroys, time advanced), loads scenes, hands the SDKs'
 // answers to the game at the start of a frame, and delivers what a device and the physics
 // engine would: touches, taps, collisions and triggers. There is no physics solver and no
-// renderer; the caller sets a body's pose where physics would move it.
+// renderer; the caller sets a body's pose where physics would move it. As in Unity, an exception
+// thrown by a script's message or coroutine step is logged as an error and the frame goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.SceneManagement;
 
 namespace UnityEngine
@@ -30,6 +30,8 @@ namespace UnityEngine
         public static bool QuitCalled { get; internal set; }
         public static readonly List<string> OpenedUrls = new List<string>();
         public static readonly List<string> Log = new List<string>();
+        /// <summary>The exceptions that scripts threw and the engine logged, in order.</summary>
+        public static readonly List<Exception> Exceptions = new List<Exception>();
 
         static EngineHost() { Reset(); }
 
@@ -46,6 +48,7 @@ namespace UnityEngine
             QuitCalled = false;
             OpenedUrls.Clear();
             Log.Clear();
+            Exceptions.Clear();
             BuildScenes.Clear();
             string settings = Path.Combine(AppContext.BaseDirectory, "BuildScenes.txt");
             if (File.Exists(settings)) BuildScenes.AddRange(File.ReadAllLines(settings));
@@ -227,8 +230,14 @@ namespace UnityEngine
             }
             catch (TargetInvocationException e)
             {
-                ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+                LogException(e.InnerException);
             }
+        }
+
+        static void LogException(Exception e)
+        {
+            Exceptions.Add(e);
+            Debug.LogError(e);
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -259,7 +268,14 @@ namespace UnityEngine
             while (c.stack.Count > 0)
             {
                 IEnumerator top = c.stack.Peek();
-                if (!top.MoveNext())
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e)
+                {
+                    LogException(e);
+                    break;
+                }
+                if (!more)
                 {
                     c.stack.Pop();
                     continue;

@@ -10,8 +10,11 @@ using Xunit;
 // The engine stand-in and the game keep static state: one test at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test starts from a fresh engine, and the game's and the stand-ins' statics at their first values.</summary>
-public abstract class GameTest
+/// <summary>
+/// Each test starts from a fresh engine, and the game's and the stand-ins' statics at their first
+/// values, and fails if a script threw an exception that the test did not take off the engine's list.
+/// </summary>
+public abstract class GameTest : IDisposable
 {
     static Dictionary<FieldInfo, object> firstValues;
 
@@ -31,6 +34,11 @@ public abstract class GameTest
         }
         foreach (KeyValuePair<FieldInfo, object> first in firstValues) first.Key.SetValue(null, Copy(first.Value));
         UnityEngine.Random.InitState(7);
+    }
+
+    public void Dispose()
+    {
+        Assert.Empty(EngineHost.Exceptions);
     }
 
     /// <summary>A copy of a collection, so that a test's changes stay in that test.</summary>

@@ -98,7 +98,7 @@ public static class GlobalScript
         { "cardFlips", 0 },
         { "monitorFlips", 0 },
         { "pitcherFlips", 0 },
-        { "CerealBoxFlips", 0 },
+        { "DogTreatsFlips", 0 },
         { "TeapotFlips", 0 },
         { "TrafficConeFlips", 0 },
     };
@@ -124,7 +124,7 @@ public static class GlobalScript
     public static int cardFlip { get { return flipCounts["cardFlips"]; } set { flipCounts["cardFlips"] = value; } }
     public static int monitorFlip { get { return flipCounts["monitorFlips"]; } set { flipCounts["monitorFlips"] = value; } }
     public static int pitcherFlip { get { return flipCounts["pitcherFlips"]; } set { flipCounts["pitcherFlips"] = value; } }
-    public static int cerealboxFlip { get { return flipCounts["CerealBoxFlips"]; } set { flipCounts["CerealBoxFlips"] = value; } }
+    public static int cerealboxFlip { get { return flipCounts["DogTreatsFlips"]; } set { flipCounts["DogTreatsFlips"] = value; } }
     public static int teapotFlip { get { return flipCounts["TeapotFlips"]; } set { flipCounts["TeapotFlips"] = value; } }
     public static int trafficconeFlip { get { return flipCounts["TrafficConeFlips"]; } set { flipCounts["TrafficConeFlips"] = value; } }
 
@@ -149,25 +149,45 @@ public static class GlobalScript
     public static void cardFlipped() { flipped("cardFlips"); }
     public static void monitorFlipped() { flipped("monitorFlips"); }
     public static void pitcherFlipped() { flipped("pitcherFlips"); }
-    public static void cerealboxFlipped() { flipped("CerealBoxFlips"); }
+    // The cereal box is the stats screen's Dog Treat.
+    public static void cerealboxFlipped() { flipped("DogTreatsFlips"); }
 
     /// <summary>
     /// A good landing: a second one in a row raises the selected object's in-a-row streak, drops
-    /// its marker and its payout; the object's count goes to its leaderboard.
+    /// its marker and its payout, and a best streak goes to its in-a-row board; the object's count
+    /// goes to its leaderboard.
     /// </summary>
     static void flipped(string shortCode)
     {
         if (prevFlipped)
         {
-            GameSparksManager.iarObjects[PlayerPrefs.GetInt("containerSelectedPos", 9)]++;
+            int streak = ++GameSparksManager.iarObjects[PlayerPrefs.GetInt("containerSelectedPos", 9)];
             GameObject marker = Object.Instantiate(Resources.Load("InaRow", typeof(GameObject)), new Vector3(0f, 2f, 0f), Quaternion.identity) as GameObject;
             marker.AddComponent<Rigidbody>();
             marker.AddComponent<InaRowScript>();
             setInARowPayout();
+            postBest(GameSparksManager.iarlb, streak);
         }
         prevFlipped = true;
-        new LogEventRequest().SetEventKey(shortCode).SetEventAttribute("scorer", flipCounts[shortCode]).Send((response) => {
+        post(shortCode, flipCounts[shortCode]);
+    }
+
+    static void post(string shortCode, int score)
+    {
+        new LogEventRequest().SetEventKey(shortCode).SetEventAttribute("scorer", score).Send((response) => {
             if (response.HasErrors) { Debug.Log("FLIPIT - could not post " + shortCode + " : " + response.Errors.JSON); }
+        });
+    }
+
+    /// <summary>Posts a score when it beats the signed-in player's own entry on the board.</summary>
+    static void postBest(string shortCode, int score)
+    {
+        new LeaderboardDataRequest().SetLeaderboardShortCode(shortCode).SetEntryCount(100).Send((response) => {
+            foreach (var entry in response.Data)
+            {
+                if (entry.UserName == GameSparksManager.userName && System.Convert.ToInt32(entry.JSONData["scorer"]) >= score) return;
+            }
+            post(shortCode, score);
         });
     }
 

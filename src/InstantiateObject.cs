@@ -11,5 +11,11 @@ public class InstantiateObject: MonoBehaviour {
     // The object's tag becomes the chosen container and is saved for the next scene.
     GlobalScript.containerSelected = tag;
     PlayerPrefs.SetString("containerSelected", GlobalScript.containerSelected);
+    // Its place in the object list picks its leaderboards and its in-a-row streak; the cereal
+    // box's boards are the Dog Treat's.
+    string board = (tag == "CerealBox" ? "DogTreats" : tag) + "Flips";
+    MenuSimple.objectSelected = System.Array.FindIndex(GameSparksManager.leaderboardNames, name => name.Equals(board, System.StringComparison.OrdinalIgnoreCase));
+    PlayerPrefs.SetInt("containerSelectedPos", MenuSimple.objectSelected);
+    GameSparksManager.iarlb = "iar" + GameSparksManager.leaderboardNames[MenuSimple.objectSelected].Replace("Flips", "");
   }
 }

@@ -1,4 +1,5 @@
 using System;
+using GameSparks.Api.Requests;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +21,7 @@ public class FlipTests : TableTest
     [InlineData(typeof(WineScript), "Wine", 0, 0, 180, 32, "WineFlips")]
     [InlineData(typeof(WaterJugScript), "WaterJug", 90, 0, 0, 50, "WaterJugFlips")]
     [InlineData(typeof(BatteryScript), "Battery", 90, 0, 0, 50, "BatteryFlips")]
-    [InlineData(typeof(CerealBoxScript), "CerealBox", 0, 0, 180, 16, "CerealBoxFlips")]
+    [InlineData(typeof(CerealBoxScript), "CerealBox", 0, 0, 180, 16, "DogTreatsFlips")]
     [InlineData(typeof(CylinderScript), "Cylinder", 0, 0, 180, 50, "CylinderFlips")]
     [InlineData(typeof(HammerScript), "Hammer", 0, 0, 180, 50, "HammerFlips")]
     [InlineData(typeof(StoolScript), "stool", 270, 0, 0, 8, "StoolFlips")]
@@ -35,8 +36,10 @@ public class FlipTests : TableTest
     [InlineData(typeof(NeutralObjectStartScript), "monitor", 0, 0, 180, 50, "monitorFlips")]
     [InlineData(typeof(NeutralObjectStartScript), "pitcher", 0, 0, 180, 50, "pitcherFlips")]
     [InlineData(typeof(NeutralObjectStartScript), "card", 0, 0, 180, 30, "cardFlips")]
-    public void AGoodLandingScoresThenTheObjectReturns(Type script, string name, float x, float y, float z, int coins, string board)
+    public void AReturningPlayersGoodLandingScoresThenTheObjectReturns(Type script, string name, float x, float y, float z, int coins, string board)
     {
+        new LogEventRequest().SetEventKey(board).SetEventAttribute("scorer", 5).Send(response => { });
+        GameSparksManager.isGS = true;
         GlobalScript.containerSelected = name;
         GameObject item = Flippable(name, script);
         EngineHost.Frame();
@@ -52,7 +55,7 @@ public class FlipTests : TableTest
         Assert.Equal("FlipIt", GlobalScript.statusPlanesSide);
         EngineHost.Frame();
         Assert.Equal(coins, GlobalScript.flipCoins);
-        Assert.Equal(1, Posted(board));
+        Assert.Equal(6, Posted(board));
 
         Run(3f);
         Assert.Equal(1, GlobalScript.genericFlips);

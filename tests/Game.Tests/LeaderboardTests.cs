@@ -11,7 +11,7 @@ public class LeaderboardTests : GameTest
         new LogEventRequest().SetEventKey(board).SetEventAttribute("scorer", flips).Send(response => { });
     }
 
-    static listit StatsScreen()
+    internal static listit StatsScreen()
     {
         listit list = Make("List").AddComponent<listit>();
         list.ListTitle = Make("Title", typeof(Text));
@@ -23,7 +23,7 @@ public class LeaderboardTests : GameTest
         return list;
     }
 
-    static string Shown(GameObject text) { return text.GetComponent<Text>().text; }
+    internal static string Shown(GameObject text) { return text.GetComponent<Text>().text; }
 
     [Fact]
     public void BoardsListTheRecordedScoresBestFirst()

@@ -92,7 +92,9 @@ public class MenuTests : MenuSceneTest
         obj.transform.position = new Vector3(-2, 0, 0);
         tbl.transform.position = new Vector3(2, 0, 0);
         MenuSimple.tableSelected = table;
-        GlobalScript.containerSelected = "Mug";
+        GameObject preview = Make("Preview", typeof(Rigidbody));
+        preview.tag = "Mug";
+        preview.AddComponent<InstantiateObject>();
         GlobalScript.roomSelected = MenuSimple.tableNames[table];
         MenuButtons buttons = Make("Buttons").AddComponent<MenuButtons>();
         buttons.thisCanvas = canvas;
@@ -107,6 +109,7 @@ public class MenuTests : MenuSceneTest
         Assert.Equal(scene, SceneManager.GetActiveScene().buildIndex);
         Assert.False(GlobalScript.loading);
         Assert.Equal("Mug", PlayerPrefs.GetString("containerSelected"));
+        Assert.Equal(1, GameSparksManager.objectSelected);
         Assert.Equal(MenuSimple.tableNames[table], PlayerPrefs.GetString("roomSelected"));
     }
 

@@ -1,3 +1,4 @@
+using GameSparks.Api.Requests;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -61,10 +62,12 @@ public class TableTests : TableTest
     }
 
     [Fact]
-    public void TwoGoodFlipsInARowRaiseTheStreakAndItsPayout()
+    public void TwoGoodFlipsInARowRaiseTheStreakItsPayoutAndItsBoard()
     {
-        GlobalScript.containerSelected = "bottle";
-        GameObject item = Flippable("bottle", typeof(BottleScript));
+        GameObject preview = Make("Preview", typeof(Rigidbody));
+        preview.tag = "Mug";
+        preview.AddComponent<InstantiateObject>();
+        GameObject item = Flippable("Mug", typeof(MugScript));
         InaRowStatusScript status = Make("InaRow").AddComponent<InaRowStatusScript>();
         Make("InaRowText", typeof(Text)).transform.SetParent(status.transform);
         status.InaRowStatusStartPos = Make("InaRowShown");
@@ -76,29 +79,43 @@ public class TableTests : TableTest
         Swipe(1000);
         item.transform.localEulerAngles = new Vector3(0, 0, 180);
         Run(GlobalScript.flipWaitTime + 3.1f);
-        Assert.Equal(32, GlobalScript.flipCoins);
+        Assert.Equal(2, GlobalScript.flipCoins);
         Assert.True(status.transform.position.y < 0.2f);
         Assert.Equal("1", status.GetComponentInChildren<Text>().text);
 
         Swipe(1000);
         item.transform.localEulerAngles = new Vector3(0, 0, 180);
         Run(GlobalScript.flipWaitTime + 0.2f);
-        Assert.Equal(2, GameSparksManager.iarObjects[9]);
-        Assert.Equal(32 + 64, GlobalScript.flipCoins);
+        Assert.Equal(2, GameSparksManager.iarObjects[1]);
+        Assert.Equal(2 + 4, GlobalScript.flipCoins);
         Assert.Equal("2", status.GetComponentInChildren<Text>().text);
         Assert.Equal(1, Clones("InaRow"));
+        listit stats = LeaderboardTests.StatsScreen();
+        EngineHost.Frame();
+        stats.iarToggle.isOn = true;
+        stats.IAR_ToggleChanged();
+        EngineHost.Frame();
+        Assert.Equal("  2 flips \ttester\n", LeaderboardTests.Shown(stats.ListText));
         Run(3.1f);
         Assert.Equal(0, Clones("InaRow"));
 
         Swipe(1000);
         item.transform.localEulerAngles = new Vector3(0, 0, 90);
         Run(GlobalScript.flipWaitTime + 3f);
-        Assert.Equal(1, GameSparksManager.iarObjects[9]);
+        Assert.Equal(1, GameSparksManager.iarObjects[1]);
         Assert.True(status.transform.position.y > 4.8f);
         Swipe(1000);
         item.transform.localEulerAngles = new Vector3(0, 0, 180);
+        Run(GlobalScript.flipWaitTime + 3.2f);
+        Assert.Equal(6 + 2, GlobalScript.flipCoins);
+
+        // A streak under the player's best leaves the board.
+        new LogEventRequest().SetEventKey("iarMug").SetEventAttribute("scorer", 5).Send(response => { });
+        Swipe(1000);
+        item.transform.localEulerAngles = new Vector3(0, 0, 180);
         Run(GlobalScript.flipWaitTime + 0.2f);
-        Assert.Equal(32 + 64 + 32, GlobalScript.flipCoins);
+        Assert.Equal(2, GameSparksManager.iarObjects[1]);
+        Assert.Equal(5, Posted("iarMug"));
     }
 
     [Fact]

@@ -3,7 +3,7 @@ using GooglePlayGames;
 using GooglePlayGames.BasicApi.SavedGame;
 
 /// <summary>
-/// The player's coin balance in their Google Play saved games.
+/// The player's coin balance in their Google Play saved games, read and written.
 /// </summary>
 public class GPG_CloudSaveSystem
 {
@@ -31,6 +31,23 @@ public class GPG_CloudSaveSystem
                 }
                 GlobalScript.refreshShownFlipCoins();
                 GlobalScript.loadingCoins = false;
+            });
+        });
+    }
+
+    /// <summary>Writes the balance to the saved game that LoadFromCloud reads.</summary>
+    public void SaveToCloud()
+    {
+        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(coinsSave, DataSource.ReadCacheOrNetwork,
+            ConflictResolutionStrategy.UseLongestPlaytime, (openStatus, game) => {
+            if (openStatus != SavedGameRequestStatus.Success)
+            {
+                Debug.Log("FLIPIT - could not open the saved coins : " + openStatus);
+                return;
+            }
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(GlobalScript.flipCoins.ToString());
+            PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, new SavedGameMetadataUpdate.Builder().Build(), data, (commitStatus, saved) => {
+                if (commitStatus != SavedGameRequestStatus.Success) { Debug.Log("FLIPIT - could not save the coins : " + commitStatus); }
             });
         });
     }

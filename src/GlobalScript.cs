@@ -4,6 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using GameSparks.Api.Requests;
+using GooglePlayGames;
 
 /// <summary>
 /// The game's shared state and services, reached statically from every scene: what is selected,
@@ -243,13 +244,20 @@ public static class GlobalScript
     public static bool givingCoins;
     public static bool loadingCoins;
 
-    /// <summary>Shows the balance on the scene's coin counter.</summary>
+    /// <summary>
+    /// Shows the balance on the scene's coin counter; while the player is signed in to Google Play
+    /// and their saved balance is not being read, it is saved there.
+    /// </summary>
     public static void refreshShownFlipCoins()
     {
         GameObject counter = GameObject.Find("FlipCoins");
         if (counter != null)
         {
             counter.GetComponentInChildren<Text>().text = flipCoins.ToString();
+        }
+        if (!loadingCoins && PlayGamesPlatform.Instance.IsAuthenticated())
+        {
+            new GPG_CloudSaveSystem().SaveToCloud();
         }
     }
     public static float tableBonus = 1f;

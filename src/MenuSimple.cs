@@ -68,7 +68,7 @@ public class MenuSimple : MonoBehaviour
 
     /// <summary>
     /// The Unlock button: pays the tapped table's or story's price in flip coins, frees it for the
-    /// player and shows its tile unlocked.
+    /// player and shows its tile unlocked; an unlocked table is chosen.
     /// </summary>
     public void unlockTapped()
     {
@@ -76,6 +76,12 @@ public class MenuSimple : MonoBehaviour
         {
             GlobalScript.flipCoins -= tableLockAmounts[tappedArrayPos];
             tableLocks[tappedArrayPos] = false;
+            // The unlocked table becomes the chosen one, as a tap on its tile makes it.
+            tableSelected = tableSelectedTapped;
+            tblImage.GetComponent<Image>().sprite = tblSpriteTapped;
+            GlobalScript.roomSelected = nameTapped;
+            PlayerPrefs.SetString("roomSelected", GlobalScript.roomSelected);
+            PlayerPrefs.SetInt("roomSelectedPos", arrayPosTapped);
         }
         else if (GameSparksManager.unlockType == "story")
         {

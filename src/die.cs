@@ -55,6 +55,8 @@ public partial class die : MonoBehaviour
 	void Start () 
 	{
 		rb = gameObject.GetComponent<Rigidbody>();
+		// On the dice board the die is the thrown object.
+		GlobalScript.containerSelectedGO = gameObject;
 		spinIt();
 		pulseTime = Time.time;
 		baseColor = GetComponent<Renderer>().material.color;

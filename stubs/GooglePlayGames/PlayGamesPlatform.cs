@@ -1,7 +1,7 @@
 // Stand-in for Google Play Games for Unity (GooglePlayGames, GooglePlayGames.BasicApi and its
 // SavedGame API), a sign-in service with a saved-games store: the configuration builder, the
-// platform that Social signs in through, and the player's saved games, which the service keeps
-// in PlayGamesPlatform.Cloud. A test's own call to PlayGamesPlatform.FailNextSignIn makes the
+// platform that Social signs in through, and the player's saved games, read and written, which
+// the service keeps in PlayGamesPlatform.Cloud. A test's own call to PlayGamesPlatform.FailNextSignIn makes the
 // next sign-in fail. Answers reach the game on the main thread at the start of the next frame.
 using System;
 using System.Collections.Generic;
@@ -42,6 +42,17 @@ namespace GooglePlayGames.BasicApi.SavedGame
         void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
         void ReadBinaryData(ISavedGameMetadata metadata, Action<SavedGameRequestStatus, byte[]> completedCallback);
+        void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback);
+    }
+
+    /// <summary>What a commit changes in a saved game's description besides its data: nothing the game sets.</summary>
+    public struct SavedGameMetadataUpdate
+    {
+        public class Builder
+        {
+            public SavedGameMetadataUpdate Build() { return new SavedGameMetadataUpdate(); }
+        }
     }
 }
 
@@ -84,6 +95,8 @@ namespace GooglePlayGames
             EngineHost.Post(() => callback(result));
         }
 
+        public bool IsAuthenticated() { return signedIn; }
+
         /// <summary>The saved-games client, once saved games are enabled.</summary>
         public ISavedGameClient SavedGame { get { return configuration.savedGames ? this : null; } }
 
@@ -104,6 +117,19 @@ namespace GooglePlayGames
             {
                 data = Cloud.TryGetValue(metadata.Filename, out byte[] saved) ? (byte[])saved.Clone() : new byte[0];
                 EngineHost.Post(() => completedCallback(SavedGameRequestStatus.Success, data));
+            }
+        }
+
+        /// <summary>Keeps the data as the saved game's new contents.</summary>
+        public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
+            Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
+        {
+            if (!signedIn || metadata == null)
+                EngineHost.Post(() => callback(SavedGameRequestStatus.BadInputError, null));
+            else
+            {
+                Cloud[metadata.Filename] = (byte[])updatedBinaryData.Clone();
+                EngineHost.Post(() => callback(SavedGameRequestStatus.Success, metadata));
             }
         }
 

@@ -7,6 +7,7 @@ public class DiceTests : GameTest
 {
     readonly GameObject board, reward, rewardAmount;
     readonly die dieScript;
+    readonly Image blur;
 
     /// <summary>The dice board: the die, its faces, a bonus zone and the reward panels.</summary>
     public DiceTests()
@@ -25,6 +26,9 @@ public class DiceTests : GameTest
         GameObject dieObject = Make("Die", typeof(Rigidbody), typeof(MeshRenderer), typeof(Collider));
         dieObject.transform.position = new Vector3(0, 1, 0);
         dieScript = dieObject.AddComponent<die>();
+        blur = Make("Blur").AddComponent<Image>();
+        blur.color = new Color(1, 1, 1, 0);
+        blur.gameObject.AddComponent<BlurScript>();
     }
 
     /// <summary>Rolls at a time when the die glows red or not, and lands it with a face up in a zone.</summary>
@@ -68,7 +72,7 @@ public class DiceTests : GameTest
     }
 
     [Fact]
-    public void ADieOffTheBoardCostsTen()
+    public void TheBlurShowsWhileTheDieFliesAndADieOffTheBoardCostsTen()
     {
         GlobalScript.flipCoins = 25;
         EngineHost.Frame();
@@ -76,6 +80,8 @@ public class DiceTests : GameTest
         EngineHost.Frame();
         EngineHost.Touches(new Touch { phase = TouchPhase.Ended, position = new Vector2(540, 1300) });
         EngineHost.Frame();
+        Run(0.5f);
+        Assert.True(blur.color.a > 0.9f);
         dieScript.transform.position = new Vector3(0, 0.2f, 0);
         Run(0.2f);
         Assert.Equal("Sloppy Dice!\n-10 Flip Coins", Shown);

@@ -103,7 +103,7 @@ public class MenuExtrasTests : MenuSceneTest
     }
 
     [Fact]
-    public void ReconnectLoadsTheSavedCoinsOrShowsTheConnectionIssue()
+    public void ReconnectLoadsTheCoinsSavedAsTheyChangeOrShowsTheConnectionIssue()
     {
         Child(canvas, "FlipCoins", typeof(Text));
         GameObject button = Make("Reconnect", typeof(Collider));
@@ -116,6 +116,14 @@ public class MenuExtrasTests : MenuSceneTest
         Assert.Equal(250, GlobalScript.flipCoins);
         Assert.Equal("250", GameObject.Find("FlipCoins").GetComponent<Text>().text);
         Assert.False(GlobalScript.loadingCoins);
+
+        // Coins earned are saved, and the next launch's Reconnect brings them back.
+        GlobalScript.dieRolled(30);
+        Run(0.2f);
+        GlobalScript.flipCoins = 0;
+        EngineHost.Tap(button);
+        Run(0.2f);
+        Assert.Equal(280, GlobalScript.flipCoins);
 
         PlayGamesPlatform.FailNextSignIn();
         EngineHost.Tap(button);

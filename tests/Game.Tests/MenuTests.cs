@@ -47,7 +47,7 @@ public class MenuTests : MenuSceneTest
     }
 
     [Fact]
-    public void ChoosingATableSelectsItOrAsksForItsPrice()
+    public void ChoosingATableSelectsItOrAsksForItsPriceAndUnlockingChoosesIt()
     {
         Child(canvas, "tblImage", typeof(Image));
         GameObject selTable = Child(canvas, "selTable"), plane = Child(canvas, "cameraPlaneStatic"), background = Child(canvas, "backgroundStatic", typeof(Image));
@@ -79,8 +79,11 @@ public class MenuTests : MenuSceneTest
         Assert.False(MenuSimple.tableLocks[1]);
         Assert.False(helicopter.UnlockImage.activeSelf);
         Assert.False(MenuSimple.messagePane.activeSelf);
-        helicopter.tableTapped();
+        Assert.Equal(1, MenuSimple.tableSelected);
+        Assert.Equal("tablehelicopter", MenuSimple.tblImage.GetComponent<Image>().sprite.name);
         Assert.Equal("helicopter", GlobalScript.roomSelected);
+        Assert.Equal("helicopter", PlayerPrefs.GetString("roomSelected"));
+        Assert.Equal(1, PlayerPrefs.GetInt("roomSelectedPos"));
     }
 
     [Theory]

@@ -44,8 +44,8 @@ public class MenuSimple : MonoBehaviour
     public static GameObject cameraPlaneStatic { get { return find("cameraPlaneStatic"); } }
     public static GameObject backgroundStatic { get { return find("backgroundStatic"); } }
 
-    /// <summary>The menu scene's object of this name, shown or hidden.</summary>
-    static GameObject find(string name)
+    /// <summary>The active scene's object of this name, shown or hidden.</summary>
+    public static GameObject find(string name)
     {
         foreach (GameObject root in SceneManager.GetActiveScene().GetRootGameObjects())
         {

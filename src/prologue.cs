@@ -4,9 +4,10 @@ using GameSparks.Api.Requests;
 
 /// <summary>
 /// The prologue story (story 0): its chapters in order, the cut scenes shown in the story's
-/// scene and the stair rooms played on the flip table, and the step from one to the next.
+/// scene and the stair rooms played on the flip table, and the step from one to the next. It is
+/// the story scene's own script, which starts the scene on the chapter that the progress names.
 /// </summary>
-public static class prologue
+public class prologue : MonoBehaviour
 {
     const int story = 0;
     const int storyScene = 12;
@@ -16,6 +17,18 @@ public static class prologue
         "prologuePostparade", "prologueTalktoteapot", "prologueLivingunder", "prologueFestivalstump" };
 
     static readonly string[] stairRooms = { "prologueRedstairs", "prologuePreparade", "prologuePostparade" };
+
+    /// <summary>The story's scene shows the chapter that the progress names and no other, or opens its stair room.</summary>
+    void Awake()
+    {
+        int progress = GameSparksManager.sm_progress[story];
+        foreach (string chapter in chapters)
+        {
+            GameObject shown = MenuSimple.find(chapter);
+            if (shown != null) shown.SetActive(chapter == chapters[progress]);
+        }
+        open(progress);
+    }
 
     /// <summary>
     /// The chapter shown is over: raises the story's progress and keeps it on the server, then
@@ -33,21 +46,29 @@ public static class prologue
         }
         save.Send((response) => {
             if (response.HasErrors) { Debug.Log("FLIPIT - could not save " + GameSparksManager.sm_locknames[story] + " : " + response.Errors.JSON); }
-            storyMessage.mess = GameSparksManager.sm_realnames[story] + (completed ? "\nCompleted" : "\nChapter " + (progress + 1));
             if (completed)
             {
+                storyMessage.mess = GameSparksManager.sm_realnames[story] + "\nCompleted";
                 GlobalScript.LoadScene(2);
             }
-            else if (Array.IndexOf(stairRooms, chapters[progress]) >= 0)
-            {
-                GlobalScript.containerSelected = "Cup";
-                GlobalScript.roomSelected = chapters[progress];
-                GlobalScript.LoadScene(3);
-            }
-            else
+            else if (!open(progress))
             {
                 GlobalScript.LoadScene(storyScene);
             }
         });
+    }
+
+    /// <summary>
+    /// The banner names the chapter that starts; a stair chapter sets the cup and its room and
+    /// loads the flip table. Whether the chapter was a stair chapter.
+    /// </summary>
+    static bool open(int progress)
+    {
+        storyMessage.mess = GameSparksManager.sm_realnames[story] + "\nChapter " + (progress + 1);
+        if (Array.IndexOf(stairRooms, chapters[progress]) < 0) return false;
+        GlobalScript.containerSelected = "Cup";
+        GlobalScript.roomSelected = chapters[progress];
+        GlobalScript.LoadScene(3);
+        return true;
     }
 }

@@ -32,7 +32,7 @@ public partial class prologueFestivalstump : MonoBehaviour
 	public const int dialogLength = 19;
     /// <summary>
     /// These flags are static, so they are shared by every instance and keep their values across
-    /// scene loads.
+    /// scene loads; Start resets those that a play changes.
     /// </summary>
     public static bool nextFrame = false;
     public static bool fadeOut = true;
@@ -226,6 +226,9 @@ public partial class prologueFestivalstump : MonoBehaviour
         // Setting this runs a fade cycle with no tap, so the first fade-out ends by calling
         // moveStory and showing row 0.
         nextFrame = true;
+        // A replay starts as the first play did.
+        fadeOut = true;
+        thisOne = true;
 
         tmpSpeechColor = speech.GetComponent<SpriteRenderer>().color;
         tmpSpeechTextColor = speech.GetComponentInChildren<TextMesh>().color;
@@ -324,7 +327,7 @@ public partial class prologueFestivalstump : MonoBehaviour
     public void moveStory()
     {
         // After the last row has faded out, the else branch runs. Clearing thisOne stops Update
-        // for good, so nextChapter is reached only once from here.
+        // until the chapter starts again, so nextChapter is reached only once a play.
         if (dialogNum < dialogLength)
         {
             dialogTxt = dialog[dialogNum, 2];

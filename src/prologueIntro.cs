@@ -39,6 +39,8 @@ public partial class prologueIntro : MonoBehaviour
         // title rows and restores this spot for speech and thought rows.
         txtPos = textGraphic.transform.localPosition;
         nextFrame = true;
+        // A replay starts as the first play did, with the fade that shows the first row.
+        fadeOut = true;
         // The starting colours are captured once so each fade can return to the exact original RGB
         // and alpha, not a drifted Lerp value.
         tmpTextGraphicColor = textGraphic.GetComponentInChildren<Image>().color;

@@ -65,8 +65,8 @@ public partial class prologueLivingunder : MonoBehaviour
     public static bool fadeOut = true;
     public static bool buttonFade = true;
     /// <summary>
-    /// thisOne turns off the fade loop once the chapter ends; being static, it stays false for the
-    /// rest of the session unless reset elsewhere.
+    /// thisOne turns off the fade loop once the chapter ends; being static, it stays false until
+    /// Start sets it again.
     /// </summary>
     public static bool thisOne = true;
     public static bool gotoNext = false;
@@ -129,6 +129,9 @@ public partial class prologueLivingunder : MonoBehaviour
         canvas = GameObject.Find("Canvas");
         txtPos = speech.transform.localPosition;
         nextFrame = true;
+        // A replay starts as the first play did.
+        fadeOut = true;
+        thisOne = true;
         tmpSpeechColor = speech.GetComponent<SpriteRenderer>().color;
         tmpSpeechTextColor = speech.GetComponentInChildren<TextMesh>().color;
         // Setting the parent to canvas and back to null while keeping world position lets

@@ -5,8 +5,8 @@ public partial class prologueMeetthefamily : MonoBehaviour
 {
     Vector3 txtPos;
     /// <summary>
-    /// Being static, these flags keep their values across scene loads unless something else resets
-    /// them.
+    /// Being static, these flags keep their values across scene loads; Start resets those that a
+    /// play changes.
     /// </summary>
     public static bool gotoNext = false;
     public static bool nextFrame = false;
@@ -88,8 +88,11 @@ public partial class prologueMeetthefamily : MonoBehaviour
     {
         canvas = GameObject.Find("Canvas");
         txtPos = speech.transform.localPosition;
-        // Starts the first fade cycle without a tap, so the opening line appears on its own.
+        // Starts the first fade cycle without a tap, so the opening line appears on its own; a
+        // replay starts as the first play did.
         nextFrame = true;
+        fadeOut = true;
+        thisOne = true;
 
         tmpSpeechColor = speech.GetComponent<Image>().color;
         tmpSpeechTextColor = speech.GetComponentInChildren<Text>().color;

@@ -19,7 +19,7 @@ public partial class prologueParade : MonoBehaviour
     float cupX, cupY, cupZ, pitcherX, pitcherY, pitcherZ, discusX, discusY, discusZ, expStart;
     /// <summary>
     /// These flags are static, so they keep their values across scene loads and are shared by every
-    /// instance. Start resets only nextFrame.
+    /// instance. Start resets nextFrame, fadeOut and thisOne.
     /// </summary>
     public static bool gotoNext = false;
     /// <summary>
@@ -35,7 +35,7 @@ public partial class prologueParade : MonoBehaviour
     public static bool buttonFade = true;
     /// <summary>
     /// thisOne goes false after the last row. From then on Update only handles explosion cleanup,
-    /// and the story is never advanced again.
+    /// and the story is not advanced again until the chapter starts again.
     /// </summary>
     public static bool thisOne = true;
     /// <summary>
@@ -69,6 +69,9 @@ public partial class prologueParade : MonoBehaviour
         // Start in the middle of a transition. The first Update fades out and runs moveStory for
         // row 0 without waiting for a tap.
         nextFrame = true;
+        // A replay starts as the first play did.
+        fadeOut = true;
+        thisOne = true;
         // Captured before any fade touches the bubble, so these hold its full-opacity colours.
         tmpSpeechColor = speech.GetComponent<Image>().color;
         tmpSpeechTextColor = speech.GetComponentInChildren<Text>().color;

@@ -70,6 +70,9 @@ public partial class prologueTalktoteapot : MonoBehaviour
 
         // Starting with a fade-out lets moveStory load the first row without a tap.
         nextFrame = true;
+        // A replay starts as the first play did.
+        fadeOut = true;
+        thisOne = true;
         // The original colours are saved before any fade. Fades change only alpha, and the end of
         // the fade-in restores these values exactly.
         tmpSpeechColor = speech.GetComponent<Image>().color;

@@ -83,21 +83,15 @@ public class StoryTests : MenuSceneTest
         }
     }
 
-    [Theory]
-    [InlineData(typeof(prologueIntro), 0, "Disclaimer", "A confused Cup", 3)]
-    [InlineData(typeof(prologueMeetthefamily), 2, "Parade?", "A reluctant Cup", 3)]
-    [InlineData(typeof(prologueParade), 4, "missed\nmost of the parade", "a lazy developer", 3)]
-    [InlineData(typeof(prologueTalktoteapot), 6, "Back so soon?", "Teapot and Cup", 12)]
-    [InlineData(typeof(prologueLivingunder), 7, "I am the leader", "Sounds good", 12)]
-    [InlineData(typeof(prologueFestivalstump), 8, "I heard what happened", "Marker and Cup", 2)]
-    public void EachChapterPlaysItsLinesThenOpensTheNext(Type type, int progress, string first, string last, int next)
+    /// <summary>Plays a chapter in the story's scene: its first row shows by itself, then taps until it is over.</summary>
+    static void Play(Type type, int progress, string first, string last)
     {
-        new RegistrationRequest().SetUserName("tester").SetDisplayName("tester").SetPassword("pw").Send(r => { });
-        GameSparksManager.userName = "tester";
         GameSparksManager.sm_progress[0] = progress;
         SceneManager.LoadScene(12);
         EngineHost.Frame();
         MonoBehaviour chapter = Chapter(type);
+        Run(1f);
+        Assert.Equal(1, type.GetField("dialogNum").GetValue(chapter));
         HashSet<string> lines = new HashSet<string>();
         for (int tap = 0; tap < 40 && GameSparksManager.sm_progress[0] == progress; tap++)
         {
@@ -111,6 +105,20 @@ public class StoryTests : MenuSceneTest
         Assert.Contains(lines, l => l.Contains(first));
         Assert.Contains(lines, l => l.Contains(last));
         Assert.Equal(progress + 1, GameSparksManager.sm_progress[0]);
+    }
+
+    [Theory]
+    [InlineData(typeof(prologueIntro), 0, "Disclaimer", "A confused Cup", 3)]
+    [InlineData(typeof(prologueMeetthefamily), 2, "Parade?", "A reluctant Cup", 3)]
+    [InlineData(typeof(prologueParade), 4, "missed\nmost of the parade", "a lazy developer", 3)]
+    [InlineData(typeof(prologueTalktoteapot), 6, "Back so soon?", "Teapot and Cup", 12)]
+    [InlineData(typeof(prologueLivingunder), 7, "I am the leader", "Sounds good", 12)]
+    [InlineData(typeof(prologueFestivalstump), 8, "I heard what happened", "Marker and Cup", 2)]
+    public void EachChapterPlaysItsLinesThenOpensTheNextAndPlaysAgainOnAReplay(Type type, int progress, string first, string last, int next)
+    {
+        new RegistrationRequest().SetUserName("tester").SetDisplayName("tester").SetPassword("pw").Send(r => { });
+        GameSparksManager.userName = "tester";
+        Play(type, progress, first, last);
         Run(0.2f);
         Assert.Equal(next, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal(next == 2, GameSparksManager.sm_completed[0]);
@@ -121,6 +129,42 @@ public class StoryTests : MenuSceneTest
         GameSparksManager.isGS = true;
         EngineHost.Frame();
         Assert.Equal(progress + 1, GameSparksManager.sm_progress[0]);
+
+        Play(type, progress, first, last);
+    }
+
+    /// <summary>The story's scene as the engine loads it: its script and each scene chapter, shown or hidden.</summary>
+    internal static void StoryScene()
+    {
+        foreach (string chapter in prologue.chapters) Make(chapter).SetActive(chapter != "prologueParade");
+        Make("Story").AddComponent<prologue>();
+        EngineHost.Frame();
+    }
+
+    [Theory]
+    [InlineData(1, 3)]
+    [InlineData(4, 12)]
+    public void ResumingFromTheTileOpensTheChapterThatTheProgressNames(int progress, int scene)
+    {
+        Child(canvas, "selStory");
+        StorySelect tile = Tile("Prologue", 0);
+        GameSparksManager.sm_progress[0] = progress;
+        EngineHost.Frame();
+        tile.storyTapped();
+        EngineHost.Frame();
+        StoryScene();
+        Run(0.2f);
+        Assert.Equal(scene, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal("Prologue\nChapter " + (progress + 1), storyMessage.mess);
+        if (scene == 3)
+        {
+            Assert.Equal("Cup", GlobalScript.containerSelected);
+            Assert.Equal("prologueRedstairs", GlobalScript.roomSelected);
+        }
+        else
+        {
+            Assert.Equal(new[] { "prologueParade" }, EngineHost.SceneObjects().Where(o => o.activeSelf && o.name.StartsWith("prologue")).Select(o => o.name));
+        }
     }
 }
 

@@ -237,5 +237,8 @@ public class StairRoomTests : TableTest
         Assert.Equal(2, GameSparksManager.sm_progress[0]);
         Assert.Equal(2, Posted("smPrologue"));
         Assert.Equal(12, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        StoryTests.StoryScene();
+        Assert.Equal("Prologue\nChapter 3", storyMessage.mess);
+        Assert.NotNull(GameObject.Find("prologueMeetthefamily"));
     }
 }

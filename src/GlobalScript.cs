@@ -183,12 +183,8 @@ public static class GlobalScript
     /// <summary>Posts a score when it beats the signed-in player's own entry on the board.</summary>
     static void postBest(string shortCode, int score)
     {
-        new LeaderboardDataRequest().SetLeaderboardShortCode(shortCode).SetEntryCount(100).Send((response) => {
-            foreach (var entry in response.Data)
-            {
-                if (entry.UserName == GameSparksManager.userName && System.Convert.ToInt32(entry.JSONData["scorer"]) >= score) return;
-            }
-            post(shortCode, score);
+        GameSparksManager.pullUserEntry(shortCode, (entry) => {
+            if (entry == null || System.Convert.ToInt32(entry["scorer"]) < score) post(shortCode, score);
         });
     }
 

@@ -15,11 +15,9 @@ public class GPG_CloudSaveSystem
     /// </summary>
     public void LoadFromCloud()
     {
-        PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(coinsSave, DataSource.ReadCacheOrNetwork,
-            ConflictResolutionStrategy.UseLongestPlaytime, (openStatus, game) => {
-            if (openStatus != SavedGameRequestStatus.Success)
+        open((game) => {
+            if (game == null)
             {
-                Debug.Log("FLIPIT - could not open the saved coins : " + openStatus);
                 GlobalScript.loadingCoins = false;
                 return;
             }
@@ -38,17 +36,26 @@ public class GPG_CloudSaveSystem
     /// <summary>Writes the balance to the saved game that LoadFromCloud reads.</summary>
     public void SaveToCloud()
     {
+        open((game) => {
+            if (game == null) return;
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(GlobalScript.flipCoins.ToString());
+            PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, new SavedGameMetadataUpdate.Builder().Build(), data, (commitStatus, saved) => {
+                if (commitStatus != SavedGameRequestStatus.Success) { Debug.Log("FLIPIT - could not save the coins : " + commitStatus); }
+            });
+        });
+    }
+
+    /// <summary>Opens the coins' saved game and hands it on, or null when it could not be opened.</summary>
+    static void open(System.Action<ISavedGameMetadata> opened)
+    {
         PlayGamesPlatform.Instance.SavedGame.OpenWithAutomaticConflictResolution(coinsSave, DataSource.ReadCacheOrNetwork,
             ConflictResolutionStrategy.UseLongestPlaytime, (openStatus, game) => {
             if (openStatus != SavedGameRequestStatus.Success)
             {
                 Debug.Log("FLIPIT - could not open the saved coins : " + openStatus);
-                return;
+                game = null;
             }
-            byte[] data = System.Text.Encoding.UTF8.GetBytes(GlobalScript.flipCoins.ToString());
-            PlayGamesPlatform.Instance.SavedGame.CommitUpdate(game, new SavedGameMetadataUpdate.Builder().Build(), data, (commitStatus, saved) => {
-                if (commitStatus != SavedGameRequestStatus.Success) { Debug.Log("FLIPIT - could not save the coins : " + commitStatus); }
-            });
+            opened(game);
         });
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
@@ -77,32 +78,7 @@ public static class GlobalScript
     public static int genericFlips;
 
     /// <summary>Each object's successful flips, kept under its leaderboard's short code.</summary>
-    public static Dictionary<string, int> flipCounts = new Dictionary<string, int>() {
-        { "CupFlips", 0 },
-        { "MugFlips", 0 },
-        { "WineFlips", 0 },
-        { "BatteryFlips", 0 },
-        { "HammerFlips", 0 },
-        { "CylinderFlips", 0 },
-        { "WaterJugFlips", 0 },
-        { "MailboxFlips", 0 },
-        { "BottleFlips", 0 },
-        { "GreenBottleFlips", 0 },
-        { "StoolFlips", 0 },
-        { "StumpFlips", 0 },
-        { "KetchupFlips", 0 },
-        { "FlashlightFlips", 0 },
-        { "DumptruckFlips", 0 },
-        { "MarkerFlips", 0 },
-        { "DiscusFlips", 0 },
-        { "pencilFlips", 0 },
-        { "cardFlips", 0 },
-        { "monitorFlips", 0 },
-        { "pitcherFlips", 0 },
-        { "DogTreatsFlips", 0 },
-        { "TeapotFlips", 0 },
-        { "TrafficConeFlips", 0 },
-    };
+    public static Dictionary<string, int> flipCounts = GameSparksManager.leaderboardNames.ToDictionary(board => board, board => 0);
 
     public static int cupFlip { get { return flipCounts["CupFlips"]; } set { flipCounts["CupFlips"] = value; } }
     public static int mugFlip { get { return flipCounts["MugFlips"]; } set { flipCounts["MugFlips"] = value; } }

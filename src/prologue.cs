@@ -59,7 +59,7 @@ public class prologue : MonoBehaviour
     }
 
     /// <summary>
-    /// The banner names the chapter that starts; a stair chapter sets the cup and its room and
+    /// The banner names the chapter that starts; a stair chapter sets the cup, its place and its room, and
     /// loads the flip table. Whether the chapter was a stair chapter.
     /// </summary>
     static bool open(int progress)
@@ -67,6 +67,7 @@ public class prologue : MonoBehaviour
         storyMessage.mess = GameSparksManager.sm_realnames[story] + "\nChapter " + (progress + 1);
         if (Array.IndexOf(stairRooms, chapters[progress]) < 0) return false;
         GlobalScript.containerSelected = "Cup";
+        InstantiateObject.choosePlace(GlobalScript.containerSelected);
         GlobalScript.roomSelected = chapters[progress];
         GlobalScript.LoadScene(3);
         return true;

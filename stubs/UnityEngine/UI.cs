@@ -76,7 +76,29 @@ namespace UnityEngine.UI
 
     public class Dropdown : MonoBehaviour
     {
-        public int value;
+        int current;
+        public DropdownEvent onValueChanged = new DropdownEvent();
+
+        /// <summary>Setting a different value raises onValueChanged with it, as the engine does.</summary>
+        public int value
+        {
+            get { return current; }
+            set
+            {
+                if (value == current) return;
+                current = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+
+        public class DropdownEvent
+        {
+            System.Action<int> listeners;
+
+            public void AddListener(System.Action<int> call) { listeners += call; }
+
+            public void Invoke(int index) { listeners?.Invoke(index); }
+        }
     }
 }
 

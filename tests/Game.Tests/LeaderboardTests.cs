@@ -17,6 +17,7 @@ public class LeaderboardTests : GameTest
         list.ListTitle = Make("Title", typeof(Text));
         list.ListText = Make("Text", typeof(Text));
         list.lbDropdown = Make("Dropdown", typeof(Dropdown));
+        list.lbDropdown.GetComponent<Dropdown>().onValueChanged.AddListener(list.Dropdown_IndexChanged);
         list.ComingSoon = Make("ComingSoon");
         list.iarToggle = Make("Toggle").AddComponent<Toggle>();
         list.Sbar = Make("Scroll").AddComponent<Scrollbar>();

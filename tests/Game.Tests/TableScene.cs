@@ -11,10 +11,16 @@ public abstract class TableTest : GameTest
 
     protected TableTest()
     {
-        SceneManager.LoadScene(3);
-        EngineHost.Frame();
         new RegistrationRequest().SetUserName("tester").SetDisplayName("tester").SetPassword("pw").Send(response => { });
         GameSparksManager.userName = "tester";
+        LoadTable();
+    }
+
+    /// <summary>Loads the table's scene and builds it.</summary>
+    protected void LoadTable()
+    {
+        SceneManager.LoadScene(3);
+        EngineHost.Frame();
         camera = Make("Main Camera", typeof(Camera), typeof(AudioSource));
         camera.tag = "MainCamera";
         camera.transform.position = new Vector3(0, 1.2f, -1f);

@@ -92,10 +92,13 @@ public class TableTests : TableTest
         Assert.Equal(1, Clones("InaRow"));
         listit stats = LeaderboardTests.StatsScreen();
         EngineHost.Frame();
+        EngineHost.Frame();
+        Assert.Equal("Mugs Leaderboard (User = tester)", LeaderboardTests.Shown(stats.ListTitle));
         stats.iarToggle.isOn = true;
         stats.IAR_ToggleChanged();
         EngineHost.Frame();
         Assert.Equal("  2 flips \ttester\n", LeaderboardTests.Shown(stats.ListText));
+        Assert.Equal("Mugs In a Row Leaderboard (User = tester)", LeaderboardTests.Shown(stats.ListTitle));
         Run(3.1f);
         Assert.Equal(0, Clones("InaRow"));
 
@@ -216,9 +219,9 @@ public class StairRoomTests : TableTest
     [Fact]
     public void EachHighLandingClimbsAStairAndTheLastMovesTheStoryOn()
     {
-        GlobalScript.containerSelected = "Cup";
-        GlobalScript.roomSelected = "prologueRedstairs";
         GameSparksManager.sm_progress[0] = 1;
+        StoryTests.StoryScene();
+        LoadTable();
         GameObject room = Make("prologueRedstairs");
         GameObject cup = Flippable("Cup", typeof(CupScript));
         Run(1.1f);
@@ -234,6 +237,7 @@ public class StairRoomTests : TableTest
             Run(2f);
         }
         Assert.True(room.transform.position.y < 0f);
+        Assert.Equal(5, Posted("iarCup"));
         Assert.Equal(2, GameSparksManager.sm_progress[0]);
         Assert.Equal(2, Posted("smPrologue"));
         Assert.Equal(12, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);

@@ -26,7 +26,7 @@ public class activeTableObject : MonoBehaviour
 			GlobalScript.flipCoins += coinsReward;
 			GlobalScript.givingCoins = true;
 			GlobalScript.rewardCoins(coinsReward);
-			knockoff = Instantiate(Resources.Load("knockoff", typeof(GameObject)), centerOfCanvas.transform.position, new Quaternion(0,0,0,0)) as GameObject;
+			knockoff = Instantiate(Resources.Load("knockoff", typeof(GameObject)), centerOfCanvas.transform.position, Quaternion.identity) as GameObject;
 			knockoff.transform.SetParent(canvas.transform);
 			for(int i=1; i<=coinsReward;i++)
 			{

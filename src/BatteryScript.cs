@@ -207,8 +207,7 @@ public partial class BatteryScript : MonoBehaviour
                         }
 
 
-                        // flickDir.x is added twice and z is left out.
-                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
 
                         // A weak flick still counts as a flip, but the body stays kinematic and
                         // the battery does not move.
@@ -347,14 +346,14 @@ public partial class BatteryScript : MonoBehaviour
                         if (firstShake && (Time.time - flipTime > 0.2f))
                         {
                             StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0, 0, 0, 0)) as GameObject, 1);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject, 1);
 
                             firstShake = false;
                             GlobalScript.playBounce();
                         }
                         else if (GlobalScript.soundDelta > 0.5f)
                         {
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0, 0, 0, 0)) as GameObject, 1);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject, 1);
                             GlobalScript.playBounce();
                         }
 

@@ -208,9 +208,9 @@ public partial class BottleScript : MonoBehaviour
 
 
 
-                        // x is counted twice. The bottle's weak cutoff is 0.7, but the early
-                        // timeout below still uses 0.5.
-                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+                        // The bottle's weak cutoff is 0.7, but the early timeout below still
+                        // uses 0.5.
+                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
 
                         if (flickAmount < 0.7f)
                         {
@@ -352,7 +352,7 @@ public partial class BottleScript : MonoBehaviour
                         if (firstShake && (Time.time - flipTime > 0.2f))
                         {
                             StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0, 0, 0, 0)) as GameObject, 1);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject, 1);
 
                             firstShake = false;
                             GlobalScript.playBounce();
@@ -360,7 +360,7 @@ public partial class BottleScript : MonoBehaviour
                         }
                         else if (GlobalScript.soundDelta > 0.5f)
                         {
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0, 0, 0, 0)) as GameObject, 1);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject, 1);
                             GlobalScript.playBounce();
                         }
 

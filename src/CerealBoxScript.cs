@@ -172,9 +172,9 @@ public partial class CerealBoxScript : MonoBehaviour
                         } else {
                             flickPoint = new Vector3(0, 1.008f, -.54f);
                         }
-                        // x is counted twice and z not at all; the sum is what the thresholds
-                        // below and the end-of-flip check compare.
-                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+                        // The sum is what the thresholds below and the end-of-flip check
+                        // compare.
+                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
                         if (flickAmount < .5f)
                         {
                             GlobalScript.tooWeakFlip();
@@ -275,7 +275,7 @@ public partial class CerealBoxScript : MonoBehaviour
 
                         StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
                         firstShake = false;
-                        Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkLocation, new Quaternion(0f, 0f, 0f, 0f)), 1f);
+                        Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkLocation, Quaternion.identity), 1f);
                         GlobalScript.playBounce();
                     }
                     else
@@ -284,7 +284,7 @@ public partial class CerealBoxScript : MonoBehaviour
                         if (GlobalScript.soundDelta > .5f)
                         {
 
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkLocation, new Quaternion(0f, 0f, 0f, 0f)), 1f);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkLocation, Quaternion.identity), 1f);
                             GlobalScript.playBounce();
                         }
                     }

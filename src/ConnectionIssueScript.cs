@@ -19,7 +19,8 @@ public class ConnectionIssueScript : MonoBehaviour {
 	int soundNum;
 	int soundNumPrev;
 	int soundNum2;
-	int soundNumPrev2;
+	// Kept across pop-ups, so the next one can avoid the sound this one played.
+	static int soundNumPrev2;
 	AudioSource audioSource;
 	bool loading;
 

@@ -200,7 +200,7 @@ public partial class CupScript : MonoBehaviour
                         } else {
                             flickPoint = new Vector3(0, 1, -.5445f);
                         }
-                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
                         // The cup rejects flicks below 0.4, but the end check below treats
                         // anything under 0.5 as weak.
                         if (flickAmount < .4f)
@@ -247,8 +247,8 @@ public partial class CupScript : MonoBehaviour
                 ey = Mathf.Round(transform.localEulerAngles.y);
                 // The cup has wider tolerances than the box, about 15 degrees around 180 and 5
                 // around 0/360. An upside-down reading can come through y as well as through x or
-                // z.
-                if (((ey >= 165 && ey <= 195) && ((ex >= -5 && ex <= 5) || (ex >= 357 && ex <= 363))) || ((ex >= -5 && ex <= 5 && ez >= 165 && ez <= 195) || (ex >= 357 && ex <= 363 && ez >= 165 && ez <= 195) || (ex >= 165 && ex <= 195 && ((ez >= -5 && ez <= 5) || (ez >= 357 && ez <= 363)) && transform.position.y >= startY - 1)))
+                // z, but a turn about y alone leaves the cup upright, so z must read 180 too.
+                if (((ey >= 165 && ey <= 195) && ((ex >= -5 && ex <= 5) || (ex >= 357 && ex <= 363)) && ez >= 165 && ez <= 195) || ((ex >= -5 && ex <= 5 && ez >= 165 && ez <= 195) || (ex >= 357 && ex <= 363 && ez >= 165 && ez <= 195) || (ex >= 165 && ex <= 195 && ((ez >= -5 && ez <= 5) || (ez >= 357 && ez <= 363)) && transform.position.y >= startY - 1)))
                 {
                     if (!GlobalScript.flipCanceled)
                     {
@@ -290,7 +290,7 @@ public partial class CupScript : MonoBehaviour
                                     // scene loads if more replies arrive.
                                     if (!loading) {
                                         loading = true;
-                                        pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as GameObject;
+                                        pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
                                         pleaseWait.transform.parent = thisCanvas.transform;
                                         pleaseWait.transform.localPosition = new Vector3(0f, 0f, 0f);
                                         pleaseWait.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -369,12 +369,12 @@ public partial class CupScript : MonoBehaviour
 
                         StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
                         firstShake = false;
-                        Destroy(Instantiate(Resources.Load("Sparks",typeof(GameObject)), sparkLocation, new Quaternion(0f, 0f, 0f, 0f)), 1f);
+                        Destroy(Instantiate(Resources.Load("Sparks",typeof(GameObject)), sparkLocation, Quaternion.identity), 1f);
                         GlobalScript.playBounce();
                     }
                     else {
                         if (GlobalScript.soundDelta > .5f) {
-                            Destroy(Instantiate(Resources.Load("Sparks",typeof(GameObject)), sparkLocation, new Quaternion(0f, 0f, 0f, 0f)), 1f);
+                            Destroy(Instantiate(Resources.Load("Sparks",typeof(GameObject)), sparkLocation, Quaternion.identity), 1f);
                             GlobalScript.playBounce();
                         }
                     }

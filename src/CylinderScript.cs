@@ -129,8 +129,7 @@ public partial class CylinderScript : MonoBehaviour
 					float x = touchLength * (touchEnd.x - touchOrigin.x) / Screen.width;
 					float y = Mathf.Abs (touchLength * (touchEnd.y - touchOrigin.y) / Screen.height);
 					flickDir = new Vector3 (x * 0.25f, y, y / 2);
-					// The x term is added twice and z is left out.
-					flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.x);
+					flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.z);
 				
 					if (flickAmount < 0.5f) {
 						GlobalScript.tooWeakFlip ();
@@ -232,11 +231,11 @@ public partial class CylinderScript : MonoBehaviour
 					// s has passed since soundTime.
 					if (firstShake && (Time.time - flipTime) > 0.2f) {
 						StartCoroutine (GlobalScript.Shake (GlobalScript.shakeTime, GlobalScript.shakeMag));
-						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)), 1f);
+						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1f);
 						firstShake = false;
 						GlobalScript.playBounce ();
 					} else if (GlobalScript.soundDelta > 0.5f) {
-						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)), 1f);
+						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1f);
 						GlobalScript.playBounce ();
 					}
 				}

@@ -9,7 +9,9 @@ public class DropCoinScript : MonoBehaviour
 	/// </summary>
 	public float startTime;
 	AudioClip bank1, bank2, bank3, bank4, bank5, bank6;
-	int soundNum, soundNum2, soundNumPrev2;
+	int soundNum, soundNum2;
+	// Kept across coins, so the next one can avoid the clip this one played.
+	static int soundNumPrev2;
 	AudioSource audioSource;
 	// Use this for initialization
 	void Start () 
@@ -70,6 +72,7 @@ public class DropCoinScript : MonoBehaviour
 			audioSource.clip = bank5;
 		}
 		soundNumPrev2 = soundNum2;
-		audioSource.Play();
+		// The coin is destroyed this frame, so the clip plays from an object of its own.
+		AudioSource.PlayClipAtPoint(audioSource.clip, transform.position, audioSource.volume);
 	}
 }

@@ -11,7 +11,9 @@ public partial class FlipCoinScript : MonoBehaviour
 	public float soundTime;
 	public GameObject mainCamera;
 	public GameObject scoreCoin;
-	int soundNum, soundNumPrev, soundNum2, soundNumPrev2;
+	int soundNum, soundNumPrev, soundNum2;
+	// Kept across coins, so the next one can avoid the clip this one played.
+	static int soundNumPrev2;
 	AudioSource audioSource;
 	public Rigidbody coinrb;
 	// Use this for initialization
@@ -126,7 +128,8 @@ public partial class FlipCoinScript : MonoBehaviour
 			audioSource.clip = GameSparksManager.bank3;
 		}
 		soundNumPrev2 = soundNum2;
-		audioSource.Play();
+		// The coin is destroyed this frame, so the clip plays from an object of its own.
+		AudioSource.PlayClipAtPoint(audioSource.clip, transform.position, audioSource.volume);
 	}
 	void OnCollisionEnter(Collision other)
 	{

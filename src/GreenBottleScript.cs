@@ -129,7 +129,7 @@ public partial class GreenBottleScript : MonoBehaviour
 					} else {
 						 flickPoint = new Vector3 ((float)0.0, (float)1.008, (float)-0.53); 
 					}
-					flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.x);
+					flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.z);
 				
 					// The weak threshold here is 0.7, but the early end below still uses 0.5. A
 					// flick between 0.5 and 0.7 therefore waits the full time.
@@ -228,12 +228,12 @@ public partial class GreenBottleScript : MonoBehaviour
 					
 						StartCoroutine (GlobalScript.Shake (GlobalScript.shakeTime, GlobalScript.shakeMag));
 						firstShake = false;
-						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)), 1f);
+						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1f);
 
 						GlobalScript.playBounce ();
 					
 					} else if (GlobalScript.soundDelta > 0.5f) {
-						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)), 1f);
+						GameObject.Destroy (GameObject.Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1f);
 
 						GlobalScript.playBounce ();
 					}

@@ -212,9 +212,7 @@ public partial class HammerScript : MonoBehaviour {
 
                         flickDir = new Vector3 (swipeUpXAmount*0.25f, swipePower*0.75f, swipePower*0.75f);
 
-                        // flickDir.x is added twice and z is left out, so sideways swipes weigh
-                        // double.
-                        flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.x);
+                        flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.z);
 
                         // Below 0.5 no force is applied, yet the flip is still marked done. The
                         // shorter timeout in the end check then resets it.
@@ -354,7 +352,7 @@ public partial class HammerScript : MonoBehaviour {
 
                      StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
 
-                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0,0,0,0)) as GameObject;
+                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject;
 
                     Destroy(sparks,1f);
 
@@ -364,7 +362,7 @@ public partial class HammerScript : MonoBehaviour {
 
                 } else if (GlobalScript.soundDelta > 0.4f) {
 
-                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0,0,0,0)) as GameObject;
+                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject;
 
                     Destroy(sparks,1f);
 

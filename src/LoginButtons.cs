@@ -68,7 +68,7 @@ public class LoginButtons : MonoBehaviour
 
                         PlayerPrefs.SetString("previousLogin", GameSparksManager.loginType);
                         PlayerPrefs.SetString("FlipItLogin", GameSparksManager.userName);
-                        PlayerPrefs.SetString("FlipItPassword", GameSparksManager.password);
+                        PlayerPrefs.DeleteKey("FlipItPassword");
 
                         GameSparksManager.pullUserLeaderboard("AdAttempts", "");
                         GameSparksManager.pullUserLeaderboard("AdFails", "");

@@ -37,9 +37,7 @@ public class MenuButtons: MonoBehaviour {
     // loading makes sure the wait overlay and scene load happen only once.
     if (playGame && !loading) {
       loading = true;
-      // The all-zero quaternion is replaced by the local position and scale set below once the
-      // overlay is parented.
-      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as GameObject;
+      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
       pleaseWait.transform.parent = thisCanvas.transform;
       pleaseWait.transform.localPosition = new Vector3(0f, 0f, 0f);
       pleaseWait.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -63,7 +61,7 @@ public class MenuButtons: MonoBehaviour {
     Debug.Log("FLIPIT - getcoins loading = " + loading);
     if (!loading) {
       loading = true;
-      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as GameObject;
+      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
       pleaseWait.transform.parent = thisCanvas.transform;
       pleaseWait.transform.localPosition = new Vector3(0f, 0f, 0f);
       pleaseWait.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -78,7 +76,7 @@ public class MenuButtons: MonoBehaviour {
   public void Stats() {
     if (!loading) {
       loading = true;
-      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as GameObject;
+      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
       pleaseWait.transform.parent = thisCanvas.transform;
       pleaseWait.transform.localPosition = new Vector3(0f, 0f, 0f);
       pleaseWait.transform.localScale = new Vector3(1f, 1f, 1f);
@@ -93,7 +91,7 @@ public class MenuButtons: MonoBehaviour {
   public void Leaving() {
     // loading is never set here, so every tap spawns another overlay and exit message.
     if (!loading) {
-      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as GameObject;
+      pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
       pleaseWait.transform.parent = thisCanvas.transform;
       pleaseWait.transform.localPosition = new Vector3(0f, 0f, 0f);
       pleaseWait.transform.localScale = new Vector3(1f, 1f, 1f);

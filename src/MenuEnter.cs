@@ -114,7 +114,7 @@ public partial class MenuEnter: MonoBehaviour {
       if (exitTime > 0) {
         // tapGetCoins waits 2 seconds after arriving, then spins and shrinks into GetCoins.
         if (Time.time - exitTime > 2f && this.name == "tapGetCoins") {
-          if (this.getCoins != null || GlobalScript.roomSelected=="PoolRoom") {
+          if (this.getCoins != null) {
             this.transform.position = Vector3.Lerp(this.transform.position, getCoins.transform.position, 6f * Time.deltaTime);
             this.transform.eulerAngles = new Vector3(this.transform.eulerAngles.x + 20f, this.transform.eulerAngles.y + 20f, this.transform.eulerAngles.z + 20f);
             this.transform.localScale = Vector3.Lerp(this.transform.localScale, new Vector3(0f, 0f, 0f), 6f * Time.deltaTime);

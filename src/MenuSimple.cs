@@ -78,6 +78,7 @@ public class MenuSimple : MonoBehaviour
             tableLocks[tappedArrayPos] = false;
             // The unlocked table becomes the chosen one, as a tap on its tile makes it.
             tableSelected = tableSelectedTapped;
+            GlobalScript.tableBonus = tableBonus[tableSelectedTapped];
             tblImage.GetComponent<Image>().sprite = tblSpriteTapped;
             GlobalScript.roomSelected = nameTapped;
             PlayerPrefs.SetString("roomSelected", GlobalScript.roomSelected);

@@ -42,7 +42,7 @@ public class MiscTableObjectScript : MonoBehaviour
             // reward is paid only once.
             if (rb.position.y < 0)
             {
-                knockoff = Instantiate(Resources.Load("knockoff", typeof(GameObject)), centerOfCanvas.transform.position, new Quaternion(0, 0, 0, 0)) as GameObject;
+                knockoff = Instantiate(Resources.Load("knockoff", typeof(GameObject)), centerOfCanvas.transform.position, Quaternion.identity) as GameObject;
 
                 knockoff.transform.SetParent(canvas.transform);
 

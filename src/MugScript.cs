@@ -207,7 +207,7 @@ public partial class MugScript : MonoBehaviour {
                         flickPoint = new Vector3(0f, 1.008f, -0.53f);
                     }
 
-                    flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.x);
+                    flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.z);
 
                     if (flickAmount < 0.5f) {
 
@@ -342,7 +342,7 @@ public partial class MugScript : MonoBehaviour {
 
                     StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
 
-                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0,0,0,0)) as GameObject;
+                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject;
 
                     Destroy(sparks,1f);
 
@@ -352,7 +352,7 @@ public partial class MugScript : MonoBehaviour {
 
                 } else if (GlobalScript.soundDelta > 0.6f) {
 
-                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, new Quaternion(0,0,0,0)) as GameObject;
+                    GameObject sparks = Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject;
 
                     Destroy(sparks,1f);
 

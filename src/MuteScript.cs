@@ -4,12 +4,12 @@ using UnityEngine.UI;
 public class MuteScript : MonoBehaviour {
 
 	/// <summary>
-	/// Reads the saved "muted" value, and anything other than "no" becomes "no", so audio starts
-	/// unmuted on every launch.
+	/// Reads the saved "muted" value, and anything other than "yes" becomes "no", so audio starts
+	/// unmuted unless the player muted it.
 	/// </summary>
 	void Start () {
 		GlobalScript.allMuted = PlayerPrefs.GetString ("muted");
-		if (GlobalScript.allMuted != "no") {
+		if (GlobalScript.allMuted != "yes") {
 			GlobalScript.allMuted = "no";
 		}
 		if (GlobalScript.allMuted == "no") {

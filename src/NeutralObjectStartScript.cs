@@ -143,7 +143,7 @@ public partial class NeutralObjectStartScript : MonoBehaviour
                     {
                         ex = Mathf.Abs(ex - 360);
                     }
-                    if (ex <= 80)
+                    if (ez >= 280)
                     {
                         ez = Mathf.Abs(ez - 360);
                     }
@@ -237,9 +237,7 @@ public partial class NeutralObjectStartScript : MonoBehaviour
 						flickDir = new Vector3 (x, y * 2.75f, y*1.05f); 
 					}
 				}
-                // Sums flickDir.x twice and never includes z, so the threshold depends on
-                // horizontal and vertical parts only.
-                flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x); 
+                flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z); 
 				// Thresholds per object: flashlight 0.025, dumptruck 1.5, the rest 0.8. A weak
 				// flick still marks the throw as started below.
 				if (flickAmount < 0.8f && name != "dumptruck" && name != "flashlight" || flickAmount < 0.025f && name == "flashlight" || flickAmount < 1.5 && name == "dumptruck") { 
@@ -376,9 +374,9 @@ public partial class NeutralObjectStartScript : MonoBehaviour
 						} else {
 							Debug.Log ("GlobalScript.whichStair = " + GlobalScript.whichStair + " GlobalScript.numStairs = " + GlobalScript.numStairs); 
 							// Reads stage whichStair before the increment below, so the tables
-							// need numStairs rows. The rotation w is always 0.
+							// need numStairs rows. The rotation columns are Euler angles.
 							newRoomPos = new Vector3 (GlobalScript.preparadePos [GlobalScript.whichStair, 0], GlobalScript.preparadePos [GlobalScript.whichStair, 1], GlobalScript.preparadePos [GlobalScript.whichStair, 2]);
-							newRoomRot = new Quaternion (GlobalScript.preparadeRot [GlobalScript.whichStair, 0], GlobalScript.preparadeRot [GlobalScript.whichStair, 1], GlobalScript.preparadeRot [GlobalScript.whichStair, 2], 0); 
+							newRoomRot = Quaternion.Euler (GlobalScript.preparadeRot [GlobalScript.whichStair, 0], GlobalScript.preparadeRot [GlobalScript.whichStair, 1], GlobalScript.preparadeRot [GlobalScript.whichStair, 2]); 
 							Debug.Log ("GlobalScript.whichStair = " + GlobalScript.whichStair + " newRoomPos = " +
 							newRoomPos + " newRoomRot = " + newRoomRot); 
 						}
@@ -388,7 +386,7 @@ public partial class NeutralObjectStartScript : MonoBehaviour
 							// win!
 							if (loading == false) {
 								loading = true;
-								pleaseWait = Instantiate (Resources.Load ("PleaseWait", typeof(GameObject)), new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0)) as GameObject;
+								pleaseWait = Instantiate (Resources.Load ("PleaseWait", typeof(GameObject)), new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
 								pleaseWait.transform.parent = thisCanvas.transform; 
 								pleaseWait.transform.localPosition = new Vector3 (0, 0, 0);
 								pleaseWait.transform.localScale = new Vector3 (1, 1, 1);
@@ -446,12 +444,12 @@ public partial class NeutralObjectStartScript : MonoBehaviour
 					// spark if 0.3 s passed since the last sound.
 					if (firstShake && Time.time - flipTime > 0.2f) {
 						StartCoroutine (GlobalScript.Shake (GlobalScript.shakeTime, GlobalScript.shakeMag));
-						GameObject sparks = Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)) as GameObject;
+						GameObject sparks = Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject;
 						Destroy (sparks, 1f); 
 						firstShake = false;
 						GlobalScript.playBounce (); 
 					} else if (GlobalScript.soundDelta > .3f) {
-						GameObject sparks = Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)) as GameObject;
+						GameObject sparks = Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject;
 						Destroy (sparks, 1f); 
 						GlobalScript.playBounce (); 
 					}

@@ -35,7 +35,8 @@ public partial class StatusPlanesScript : MonoBehaviour
 			&& GlobalScript.statusPlanesSide == "Wait"
 			&& GameSparksManager.objectPlaced
 		    || !GameSparksManager.objectPlaced
-			&& Vector3.Distance (flipObj.transform.position, statusHidePos) > 0.1f		
+			&& (Vector3.Distance (flipObj.transform.position, statusHidePos) > 0.1f
+			|| Vector3.Distance (cancelObj.transform.position, statusHidePos) > 0.1f)
 		) {
 			// The Lerp factor of 5 times deltaTime closes a fixed share of the remaining distance
 			// each frame, so the panels ease in and slow near the target.

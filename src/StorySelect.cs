@@ -172,7 +172,7 @@ public partial class StorySelect : MonoBehaviour {
 				// happen only once per instance even if the tile is tapped again.
 				if (!loading) {
 					loading = true;
-					pleaseWait = Instantiate (Resources.Load ("PleaseWait", typeof(GameObject)), new Vector3 (0, 0, 0), new Quaternion (0, 0, 0, 0)) as GameObject;
+					pleaseWait = Instantiate (Resources.Load ("PleaseWait", typeof(GameObject)), new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
 					pleaseWait.transform.SetParent (MainCanvas.transform);
 					pleaseWait.transform.localPosition = new Vector3 (0, 0, 0);
 					pleaseWait.transform.localScale = new Vector3 (1, 1, 1);

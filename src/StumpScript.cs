@@ -157,8 +157,7 @@ public partial class StumpScript : MonoBehaviour
 						flickPoint = new Vector3 (0, 1.2f, -0.45f);
 					}
 
-					// The x term is added twice and z is left out.
-					flickAmount = Mathf.Abs(flickDir.x)+ Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+					flickAmount = Mathf.Abs(flickDir.x)+ Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
 					// A flick under 0.5 is reported as too weak and gets no force, but it still
 					// counts as a flip and starts the wait.
 					if (flickAmount < 0.5f) {
@@ -252,10 +251,10 @@ public partial class StumpScript : MonoBehaviour
 					if (firstShake && Time.time - flipTime > 0.2f) {//if its a table and game object is already on the table
 						StartCoroutine (GlobalScript.Shake (GlobalScript.shakeTime, GlobalScript.shakeMag));					
 						firstShake = false;
-						Destroy (Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)), 1);	
+						Destroy (Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1);	
 						GlobalScript.playBounce ();
 					} else if (GlobalScript.soundDelta > 0.5f) {
-						Destroy (Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, new Quaternion (0, 0, 0, 0)), 1);	
+						Destroy (Instantiate (Resources.Load ("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1);	
 						GlobalScript.playBounce ();					
 					}
 				}	

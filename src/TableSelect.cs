@@ -65,9 +65,7 @@ public partial class TableSelect : MonoBehaviour {
 		}
 	}
 	public void tableTapped(){		
-		// The bonus is applied on every tap, even one that only opens the unlock prompt.
 		tblSprite = Resources.Load<Sprite>(MenuSimple.tables[arrayPos]);
-		GlobalScript.tableBonus = MenuSimple.tableBonus[arrayPos];
 
 		if (MenuSimple.tableLocks [arrayPos] == true) {
 			if (GlobalScript.flipCoins < MenuSimple.tableLockAmounts [arrayPos]) {
@@ -104,6 +102,8 @@ public partial class TableSelect : MonoBehaviour {
 			// selected table rather than this tile's.
 			MenuSimple.tableSelected = arrayPos;
 			refreshObject();
+			// The bonus is the chosen table's; a tap that only opens the unlock prompt leaves it.
+			GlobalScript.tableBonus = MenuSimple.tableBonus[arrayPos];
 			GlobalScript.roomSelected = this.name;
 			PlayerPrefs.SetString ("roomSelected", GlobalScript.roomSelected);
 			PlayerPrefs.SetInt ("roomSelectedPos", arrayPos);

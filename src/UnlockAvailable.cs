@@ -38,7 +38,7 @@ public class UnlockAvailable : MonoBehaviour
         // scene; later taps just reset unlockAvailableTapped to false.
         if (!loading)
         {
-            pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0.0f, 0.0f, 0.0f), new Quaternion(0.0f, 0.0f, 0.0f, 0.0f)) as GameObject;
+            pleaseWait = Instantiate(Resources.Load("PleaseWait", typeof(GameObject)), new Vector3(0.0f, 0.0f, 0.0f), Quaternion.identity) as GameObject;
             pleaseWait.transform.parent = thisCanvas.transform;
             pleaseWait.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
             pleaseWait.transform.localPosition = new Vector3(0.0f, 0.0f, 0.0f);

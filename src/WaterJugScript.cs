@@ -178,9 +178,8 @@ public partial class WaterJugScript : MonoBehaviour
 
 
                         
-                        // x is counted twice and z is ignored; below 0.5 counts as too weak and no
-                        // force is applied.
-                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+                        // Below 0.5 counts as too weak and no force is applied.
+                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
 
                         if (flickAmount < 0.5f) {
                             // too short flick
@@ -286,13 +285,13 @@ public partial class WaterJugScript : MonoBehaviour
                 if (firstShake && Time.time - flipTime > 0.2f)
                 {
                     StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
-                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, new Quaternion(0.0f, 0.0f, 0.0f, 0.0f)), 1.0f);
+                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, Quaternion.identity), 1.0f);
                     firstShake = false;
                     GlobalScript.playBounce();
                 }
                 else if (GlobalScript.soundDelta > 0.5f)
                 {
-                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, new Quaternion(0.0f, 0.0f, 0.0f, 0.0f)), 1.0f);
+                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, Quaternion.identity), 1.0f);
                     GlobalScript.playBounce();
                 }
             }

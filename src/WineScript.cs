@@ -176,9 +176,8 @@ public partial class WineScript : MonoBehaviour
 
                         flickDir = new Vector3(x, y, (y / 3));
 
-                        // x counted twice, z ignored; under 0.5 is too weak and no force is
-                        // applied.
-                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.x);
+                        // Under 0.5 is too weak and no force is applied.
+                        flickAmount = Mathf.Abs(flickDir.x) + Mathf.Abs(flickDir.y) + Mathf.Abs(flickDir.z);
 
                         if (flickAmount < 0.5f) {
                             // too short flick
@@ -298,12 +297,12 @@ public partial class WineScript : MonoBehaviour
                 {
                     StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
                     firstShake = false;
-                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, new Quaternion(0.0f, 0.0f, 0.0f, 0.0f)), 1.0f);
+                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, Quaternion.identity), 1.0f);
                     GlobalScript.playBounce();
                 }
                 else if (GlobalScript.soundDelta > 0.6f && !firstShake)
                 {
-                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, new Quaternion(0.0f, 0.0f, 0.0f, 0.0f)), 1.0f);
+                    Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), hitPointPos, Quaternion.identity), 1.0f);
                     GlobalScript.playBounce();
                 }
             }

@@ -194,9 +194,8 @@ public partial class die : MonoBehaviour
 						{
 							flickPoint = new Vector3(0.00f, 0.008f+1f, -1f+.47f);
 						}
-						// Sums x twice and ignores z; weak flicks under 0.35 are dropped without
-						// throwing.
-						flickAmount = Mathf.Abs(flickDir.x)+Mathf.Abs(flickDir.y)+Mathf.Abs(flickDir.x);
+						// Weak flicks under 0.35 are dropped without throwing.
+						flickAmount = Mathf.Abs(flickDir.x)+Mathf.Abs(flickDir.y)+Mathf.Abs(flickDir.z);
 						if(flickAmount < .35f)
 						{
 							flickAmount = .35f;
@@ -395,13 +394,13 @@ public partial class die : MonoBehaviour
 					// since the last sound.
 					if(firstShake == true && Time.time-flipTime > .2f)
 					{
-						Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkPoint, new Quaternion(0,0,0,0)), 1);
+						Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkPoint, Quaternion.identity), 1);
 						firstShake = false;
 						GlobalScript.playBounce();
 					}
 					else if(GlobalScript.soundDelta > .5f)
 					{
-						Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkPoint, new Quaternion(0,0,0,0)), 1);
+						Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), sparkPoint, Quaternion.identity), 1);
 						GlobalScript.playBounce();
 					}
 				}

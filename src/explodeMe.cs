@@ -21,7 +21,7 @@ public class explodeMe : MonoBehaviour
 	{
 		if(Time.time-birth > lifetime)
 		{
-			Destroy(explode = Instantiate(Resources.Load("UnlockExplosion", typeof(GameObject)), new Vector3(0, 1.305f, -0.637f), new Quaternion(0,0,0,0)) as GameObject, 1);
+			Destroy(explode = Instantiate(Resources.Load("UnlockExplosion", typeof(GameObject)), new Vector3(0, 1.305f, -0.637f), Quaternion.identity) as GameObject, 1);
 			explode.name = "knockoffExplode";
 			Destroy(gameObject);
 		}

@@ -14,7 +14,7 @@ public class fireCannon : MonoBehaviour
 	void OnCollisionEnter (Collision other)
 	{
 		if (!fired) {
-			GameObject.Destroy (GameObject.Instantiate (Resources.Load ("UnlockExplosion", typeof(GameObject)), ballSpawn.transform.position, new Quaternion (0f, 0f, 0f, 0f)), 1f);
+			GameObject.Destroy (GameObject.Instantiate (Resources.Load ("UnlockExplosion", typeof(GameObject)), ballSpawn.transform.position, Quaternion.identity), 1f);
 
 			StartCoroutine (GlobalScript.Shake (GlobalScript.shakeTime, GlobalScript.shakeMag * 2));
 			StartCoroutine (GlobalScript.dropCoins (5));

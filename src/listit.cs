@@ -101,8 +101,9 @@ public class listit : MonoBehaviour
 
         string lname = "";
 
-        // Fallback text kept if the response never arrives or the board has no rows.
+        // Fallback text shown until the response arrives, and kept if the board has no rows.
         lboardtext = "No flips yet\nBe The First!";
+        ListText.GetComponent<Text>().text = lboardtext;
         Debug.Log("FLIPIT - pulling " + lboardShortCode);
         new GameSparks.Api.Requests.LeaderboardDataRequest()
         .SetLeaderboardShortCode(lboardShortCode)

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 public partial class prologueFestivalstump : MonoBehaviour
 {
@@ -331,9 +332,9 @@ public partial class prologueFestivalstump : MonoBehaviour
         if (dialogNum < dialogLength)
         {
             dialogTxt = dialog[dialogNum, 2];
-            // The position strings have a '.' decimal point, so float.Parse reads them according
-            // to the current culture.
-            speech.transform.localPosition = new Vector3(float.Parse(dialog[dialogNum, 4]), float.Parse(dialog[dialogNum, 5]), float.Parse(dialog[dialogNum, 6]));
+            // The position strings have a '.' decimal point, so float.Parse reads them in the
+            // invariant culture, whatever the device's.
+            speech.transform.localPosition = new Vector3(float.Parse(dialog[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(dialog[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(dialog[dialogNum, 6], CultureInfo.InvariantCulture));
 
             // The bubble sprite is loaded by the same name the switch below tests.
             speech.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 3]);  
@@ -356,7 +357,7 @@ public partial class prologueFestivalstump : MonoBehaviour
 
 
             speech.GetComponentInChildren<TextMesh>().text = dialog[dialogNum, 1];
-            markerPos = new Vector3(float.Parse(markerscript[dialogNum, 3]), float.Parse(markerscript[dialogNum, 4]), float.Parse(markerscript[dialogNum, 5]));
+            markerPos = new Vector3(float.Parse(markerscript[dialogNum, 3], CultureInfo.InvariantCulture), float.Parse(markerscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(markerscript[dialogNum, 5], CultureInfo.InvariantCulture));
 
 
             cupmouth.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(cupscript[dialogNum, 1]);

@@ -310,8 +310,7 @@ public partial class prologueLivingunder : MonoBehaviour
             //Candle fall
             if (dialogNum == 4)
             {
-                // An all-zero Quaternion is not a valid rotation; Unity takes it as identity here.
-                GameObject explosion = (GameObject)Instantiate(Resources.Load("UnlockExplosion", typeof(GameObject)), fallingCandleLight.transform.position, new Quaternion(0, 0, 0, 0));
+                GameObject explosion = (GameObject)Instantiate(Resources.Load("UnlockExplosion", typeof(GameObject)), fallingCandleLight.transform.position, Quaternion.identity);
                 // This local hides the explosion field, so the Update check never sees it; the 0.5
                 // s delayed Destroy removes it instead.
                 Destroy(explosion, .5f);

@@ -1,5 +1,6 @@
 using UnityEngine.UI;
 using UnityEngine;
+using System.Globalization;
 
 public partial class prologueMeetthefamily : MonoBehaviour
 {
@@ -278,27 +279,27 @@ public partial class prologueMeetthefamily : MonoBehaviour
 
            // Positions are stored as strings in the table and parsed once per line. The cup moves
            // from x 0.1953 to 0.2579 when the discus first speaks, making room beside it.
-           cupX = float.Parse(dialog[dialogNum, 4]);
-           cupY = float.Parse(dialog[dialogNum, 5]);
-           cupZ = float.Parse(dialog[dialogNum, 6]);
+           cupX = float.Parse(dialog[dialogNum, 4], CultureInfo.InvariantCulture);
+           cupY = float.Parse(dialog[dialogNum, 5], CultureInfo.InvariantCulture);
+           cupZ = float.Parse(dialog[dialogNum, 6], CultureInfo.InvariantCulture);
 
 
 
            teapotMouth.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 7]);
            teapotEyes.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 8]);
 
-           teapotX = float.Parse(dialog[dialogNum, 9]);
-           teapotY = float.Parse(dialog[dialogNum, 10]);
-           teapotZ = float.Parse(dialog[dialogNum, 11]);
+           teapotX = float.Parse(dialog[dialogNum, 9], CultureInfo.InvariantCulture);
+           teapotY = float.Parse(dialog[dialogNum, 10], CultureInfo.InvariantCulture);
+           teapotZ = float.Parse(dialog[dialogNum, 11], CultureInfo.InvariantCulture);
 
 
            discusMouth.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 12]);
            discusEyes.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 13]);
 
 
-           discusX = float.Parse(dialog[dialogNum, 14]);
-           discusY = float.Parse(dialog[dialogNum, dialogLength]);
-           discusZ = float.Parse(dialog[dialogNum, 16]);
+           discusX = float.Parse(dialog[dialogNum, 14], CultureInfo.InvariantCulture);
+           discusY = float.Parse(dialog[dialogNum, dialogLength], CultureInfo.InvariantCulture);
+           discusZ = float.Parse(dialog[dialogNum, 16], CultureInfo.InvariantCulture);
 
            
 

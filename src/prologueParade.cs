@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
+using System.Globalization;
 
 public partial class prologueParade : MonoBehaviour
 {
@@ -292,7 +293,7 @@ public partial class prologueParade : MonoBehaviour
         {
             // float.Parse throws FormatException on text that is not a number, so every coordinate
             // cell must hold a numeric string.
-            speech.transform.localPosition = new Vector3(float.Parse(dialog[dialogNum, 4]), float.Parse(dialog[dialogNum, 5]), float.Parse(dialog[dialogNum, 6]));
+            speech.transform.localPosition = new Vector3(float.Parse(dialog[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(dialog[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(dialog[dialogNum, 6], CultureInfo.InvariantCulture));
             // Default bubble sizes are reset for every row so the larger ribbon size from the ""
             // case does not carry over.
             speech.GetComponent<RectTransform>().sizeDelta = new Vector2(600f, 300f);
@@ -340,19 +341,19 @@ public partial class prologueParade : MonoBehaviour
             discusEyes.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(discusscript[dialogNum, 1]);
             // These targets are only read by Update's fade-in lerps. Setting them moves nothing by
             // itself.
-            cupPos = new Vector3(float.Parse(cupscript[dialogNum, 3]), float.Parse(cupscript[dialogNum, 4]), float.Parse(cupscript[dialogNum, 5]));
-            discusPos = new Vector3(float.Parse(discusscript[dialogNum, 3]), float.Parse(discusscript[dialogNum, 4]), float.Parse(discusscript[dialogNum, 5]));
-            pitcherPos = new Vector3(float.Parse(pitcherscript[dialogNum, 2]), float.Parse(pitcherscript[dialogNum, 3]), float.Parse(pitcherscript[dialogNum, 4]));
-            greenbottlePos = new Vector3(float.Parse(greenbottlescript[dialogNum, 2]), float.Parse(greenbottlescript[dialogNum, 3]), float.Parse(greenbottlescript[dialogNum, 4]));
+            cupPos = new Vector3(float.Parse(cupscript[dialogNum, 3], CultureInfo.InvariantCulture), float.Parse(cupscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(cupscript[dialogNum, 5], CultureInfo.InvariantCulture));
+            discusPos = new Vector3(float.Parse(discusscript[dialogNum, 3], CultureInfo.InvariantCulture), float.Parse(discusscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(discusscript[dialogNum, 5], CultureInfo.InvariantCulture));
+            pitcherPos = new Vector3(float.Parse(pitcherscript[dialogNum, 2], CultureInfo.InvariantCulture), float.Parse(pitcherscript[dialogNum, 3], CultureInfo.InvariantCulture), float.Parse(pitcherscript[dialogNum, 4], CultureInfo.InvariantCulture));
+            greenbottlePos = new Vector3(float.Parse(greenbottlescript[dialogNum, 2], CultureInfo.InvariantCulture), float.Parse(greenbottlescript[dialogNum, 3], CultureInfo.InvariantCulture), float.Parse(greenbottlescript[dialogNum, 4], CultureInfo.InvariantCulture));
             // For the car pairs, only the backx, backy, backz columns (4..6) are used as the
             // target. Columns 1..3 are not read.
-            firstpairPos = new Vector3(float.Parse(firstpairscript[dialogNum, 4]), float.Parse(firstpairscript[dialogNum, 5]), float.Parse(firstpairscript[dialogNum, 6]));
-            secondpairPos = new Vector3(float.Parse(secondpairscript[dialogNum, 4]), float.Parse(secondpairscript[dialogNum, 5]), float.Parse(secondpairscript[dialogNum, 6]));
-            thirdpairPos = new Vector3(float.Parse(thirdpairscript[dialogNum, 4]), float.Parse(thirdpairscript[dialogNum, 5]), float.Parse(thirdpairscript[dialogNum, 6]));
-            frontkatanaPos = new Vector3(float.Parse(frontkatanascript[dialogNum, 1]), float.Parse(frontkatanascript[dialogNum, 2]), float.Parse(frontkatanascript[dialogNum, 3]));
-            cubetruckPos = new Vector3(float.Parse(cubetruckscript[dialogNum, 4]), float.Parse(cubetruckscript[dialogNum, 5]), float.Parse(cubetruckscript[dialogNum, 6]));
+            firstpairPos = new Vector3(float.Parse(firstpairscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(firstpairscript[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(firstpairscript[dialogNum, 6], CultureInfo.InvariantCulture));
+            secondpairPos = new Vector3(float.Parse(secondpairscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(secondpairscript[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(secondpairscript[dialogNum, 6], CultureInfo.InvariantCulture));
+            thirdpairPos = new Vector3(float.Parse(thirdpairscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(thirdpairscript[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(thirdpairscript[dialogNum, 6], CultureInfo.InvariantCulture));
+            frontkatanaPos = new Vector3(float.Parse(frontkatanascript[dialogNum, 1], CultureInfo.InvariantCulture), float.Parse(frontkatanascript[dialogNum, 2], CultureInfo.InvariantCulture), float.Parse(frontkatanascript[dialogNum, 3], CultureInfo.InvariantCulture));
+            cubetruckPos = new Vector3(float.Parse(cubetruckscript[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(cubetruckscript[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(cubetruckscript[dialogNum, 6], CultureInfo.InvariantCulture));
             // Rotation columns 1..3 are Euler angles in degrees, applied to localEulerAngles.
-            cubetruckRot = new Vector3(float.Parse(cubetruckscript[dialogNum, 1]), float.Parse(cubetruckscript[dialogNum, 2]), float.Parse(cubetruckscript[dialogNum, 3]));
+            cubetruckRot = new Vector3(float.Parse(cubetruckscript[dialogNum, 1], CultureInfo.InvariantCulture), float.Parse(cubetruckscript[dialogNum, 2], CultureInfo.InvariantCulture), float.Parse(cubetruckscript[dialogNum, 3], CultureInfo.InvariantCulture));
             // Once frontkatanascript's alive column reads "false", every later row also drops the
             // six katanas to physics. Setting isKinematic again has no further effect.
             if (frontkatanascript[dialogNum, 4] == "false")
@@ -363,7 +364,7 @@ public partial class prologueParade : MonoBehaviour
                 {
                     // Spawned at the front katana's current position, taken before its rigidbodies
                     // are released.
-                    explosion = Instantiate(Resources.Load("UnlockExplosion", typeof(GameObject)), frontkatana.transform.position, new Quaternion(0, 0, 0, 0)) as GameObject;
+                    explosion = Instantiate(Resources.Load("UnlockExplosion", typeof(GameObject)), frontkatana.transform.position, Quaternion.identity) as GameObject;
                     // Starts the 0.5 s timer that Update uses to destroy the explosion.
                     expStart = Time.time;
                 }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Globalization;
 
 public partial class prologueTalktoteapot : MonoBehaviour
 {
@@ -222,9 +223,9 @@ public partial class prologueTalktoteapot : MonoBehaviour
             // Cup mouth
             cupMouth.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 3]);
             // Cup speak
-            cupX = float.Parse(dialog[dialogNum, 4]);
-            cupY = float.Parse(dialog[dialogNum, 5]);
-            cupZ = float.Parse(dialog[dialogNum, 6]);
+            cupX = float.Parse(dialog[dialogNum, 4], CultureInfo.InvariantCulture);
+            cupY = float.Parse(dialog[dialogNum, 5], CultureInfo.InvariantCulture);
+            cupZ = float.Parse(dialog[dialogNum, 6], CultureInfo.InvariantCulture);
 
 
             // Teapot mouth
@@ -232,9 +233,9 @@ public partial class prologueTalktoteapot : MonoBehaviour
             // Teapot eyes
             teapotEyes.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite>(dialog[dialogNum, 8]);
             // Teapot speak
-            teapotX = float.Parse(dialog[dialogNum, 9]);
-            teapotY = float.Parse(dialog[dialogNum, 10]);
-            teapotZ = float.Parse(dialog[dialogNum, dialogLength]);
+            teapotX = float.Parse(dialog[dialogNum, 9], CultureInfo.InvariantCulture);
+            teapotY = float.Parse(dialog[dialogNum, 10], CultureInfo.InvariantCulture);
+            teapotZ = float.Parse(dialog[dialogNum, dialogLength], CultureInfo.InvariantCulture);
             
             dialogNum++;
             return;

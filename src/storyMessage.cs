@@ -26,7 +26,8 @@ public partial class storyMessage : MonoBehaviour {
 
         showTime = Time.time;
 
-        // mess is read only here, so later changes do not reach the text.
+        // mess is read here, after the scene's scripts have woken, and again each time the banner
+        // is enabled.
         this.GetComponentInChildren<Text>().text = mess;
 	}
 	
@@ -51,8 +52,8 @@ public partial class storyMessage : MonoBehaviour {
             this.gameObject.SetActive(false);
         }
 
-        // showTime is set only in Start, which runs once, so the three seconds count from the
-        // first start.
+        // showTime is set again each time the banner is enabled, so the three seconds count from
+        // the latest showing.
         if(Time.time - showTime > 3.0f)
         {
             messStatus = "hide";
@@ -62,5 +63,7 @@ public partial class storyMessage : MonoBehaviour {
     void OnEnable()
     {
         messStatus = "show";
+        showTime = Time.time;
+        this.GetComponentInChildren<Text>().text = mess;
     }
 }

@@ -68,6 +68,8 @@ namespace UnityEngine
 
     public class AudioClip : Object
     {
+        /// <summary>A blank placeholder clip: one second of silence.</summary>
+        public float length { get { return 1f; } }
     }
 
     public class AudioSource : Behaviour
@@ -82,6 +84,17 @@ namespace UnityEngine
         public void Pause() { isPlaying = false; }
         public void UnPause() { isPlaying = clip != null; }
         public void Stop() { isPlaying = false; }
+
+        /// <summary>As in Unity: a new object at the point plays the clip and is destroyed once the clip is over.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        {
+            AudioSource source = new GameObject("One shot audio", typeof(AudioSource)).GetComponent<AudioSource>();
+            source.transform.position = position;
+            source.clip = clip;
+            source.volume = volume;
+            source.Play();
+            Destroy(source.gameObject, clip.length);
+        }
     }
 
     public static class AudioListener

@@ -55,6 +55,7 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static void SetString(string key, string value) { values[key] = value; }
+        public static void DeleteKey(string key) { values.Remove(key); }
     }
 
     public static class Application

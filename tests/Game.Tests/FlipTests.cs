@@ -14,7 +14,7 @@ public class FlipTests : TableTest
     }
 
     [Theory]
-    [InlineData(typeof(CupScript), "Cup", 0, 180, 0, 4, "CupFlips")]
+    [InlineData(typeof(CupScript), "Cup", 0, 180, 180, 4, "CupFlips")]
     [InlineData(typeof(BottleScript), "bottle", 0, 0, 180, 32, "BottleFlips")]
     [InlineData(typeof(GreenBottleScript), "greenbottle", 0, 0, 180, 50, "GreenBottleFlips")]
     [InlineData(typeof(MugScript), "Mug", 0, 0, 180, 2, "MugFlips")]
@@ -123,8 +123,13 @@ public class FlipTests : TableTest
         EngineHost.Frame();
         Swipe(500);
         Assert.Single(cup.GetComponent<Rigidbody>().AddedForces);
-        cup.transform.localEulerAngles = new Vector3(0, 166, 0);
+        cup.transform.localEulerAngles = new Vector3(0, 0, 166);
         Run(GlobalScript.flipWaitTime + 0.1f);
+        Assert.Equal(1, GlobalScript.cupFlip);
+
+        // A cup turned half round about its upright axis still stands.
+        Run(3f);
+        FlipAndLand(cup, new Vector3(0, 180, 0));
         Assert.Equal(1, GlobalScript.cupFlip);
     }
 

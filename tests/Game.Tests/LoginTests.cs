@@ -44,6 +44,8 @@ public class LoginTests : GameTest
     [Fact]
     public void AccountSignInRegistersThenRefusesAWrongPassword()
     {
+        // A password that an earlier version kept on the device.
+        PlayerPrefs.SetString("FlipItPassword", "secret");
         Screen screen = new Screen();
         screen.OpenCustom("flipper", "secret");
         Assert.True(screen.panel.activeSelf && screen.passwordField.activeSelf);
@@ -57,7 +59,7 @@ public class LoginTests : GameTest
         Assert.True(GameSparksManager.isGS);
         Assert.Equal("Custom", PlayerPrefs.GetString("previousLogin"));
         Assert.Equal("flipper", PlayerPrefs.GetString("FlipItLogin"));
-        Assert.Equal("secret", PlayerPrefs.GetString("FlipItPassword"));
+        Assert.Equal("", PlayerPrefs.GetString("FlipItPassword"));
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
 
         SceneManager.LoadScene(0);

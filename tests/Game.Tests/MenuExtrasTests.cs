@@ -25,6 +25,12 @@ public class MenuExtrasTests : MenuSceneTest
         Assert.True(AudioListener.pause);
         Assert.Equal("Sound Off", Label(mute));
         Assert.Equal("yes", PlayerPrefs.GetString("muted"));
+        // The game starts again and reads the saved choice.
+        AudioListener.pause = false;
+        MuteScript restarted = Child(canvas, "Mute", typeof(Text)).AddComponent<MuteScript>();
+        EngineHost.Frame();
+        Assert.True(AudioListener.pause);
+        Assert.Equal("Sound Off", Label(restarted));
         mute.muteTapped();
         Assert.False(AudioListener.pause);
 
@@ -177,5 +183,13 @@ public class MenuExtrasTests : MenuSceneTest
         jumper.transform.localPosition = new Vector3(-20, 10, 0);
         EngineHost.Frame();
         Assert.True(jumper.transform.localPosition == new Vector3(-20, 80, 0));
+
+        // With no GetCoins to fly into, the coin item stays where it arrived.
+        Object.Destroy(coins);
+        GlobalScript.roomSelected = "PoolRoom";
+        tap = Make("tapGetCoins");
+        tap.AddComponent<MenuEnter>();
+        Run(4f);
+        Assert.True(tap.activeSelf);
     }
 }

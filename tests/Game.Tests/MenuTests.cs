@@ -73,8 +73,9 @@ public class MenuTests : MenuSceneTest
         GlobalScript.flipCoins = 300;
         helicopter.tableTapped();
         Assert.Equal("Unlock Helicopter?", PaneText);
-        Assert.Equal(1.5f, GlobalScript.tableBonus);
+        Assert.Equal(1f, GlobalScript.tableBonus);
         MenuSimple.buttonUnlock.GetComponent<MenuSimple>().unlockTapped();
+        Assert.Equal(1.5f, GlobalScript.tableBonus);
         Assert.Equal(50, GlobalScript.flipCoins);
         Assert.False(MenuSimple.tableLocks[1]);
         Assert.False(helicopter.UnlockImage.activeSelf);

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -92,6 +94,12 @@ public class ScreenTests : GameTest
         Assert.True(banner.transform.localPosition.y < 1f);
         Run(5f);
         Assert.False(banner.activeSelf);
+
+        storyMessage.mess = "Chapter 2";
+        banner.SetActive(true);
+        Run(2.5f);
+        Assert.Equal("Chapter 2", banner.GetComponentInChildren<Text>().text);
+        Assert.True(banner.activeSelf && banner.transform.localPosition.y < 1f);
     }
 
     [Fact]
@@ -112,18 +120,22 @@ public class ScreenTests : GameTest
         Assert.Equal("", label.GetComponent<Text>().text);
     }
 
+    /// <summary>The sources that play in the scene now.</summary>
+    internal static IEnumerable<AudioSource> Playing()
+    {
+        return EngineHost.SceneObjects().Select(o => o.GetComponent<AudioSource>()).Where(source => source != null && source.isPlaying);
+    }
+
     [Fact]
-    public void DroppedCoinPlaysABankSoundAndGoes()
+    public void DroppedCoinGoesAndItsBankSoundPlaysOn()
     {
         GameObject coin = Make("Coin", typeof(AudioSource));
-        AudioSource source = coin.GetComponent<AudioSource>();
         coin.AddComponent<DropCoinScript>();
         Run(0.9f);
-        Assert.False(source.isPlaying);
+        Assert.Empty(Playing());
         Run(0.2f);
         Assert.True(coin == null);
-        Assert.True(source.isPlaying);
-        Assert.StartsWith("Sounds/bank", source.clip.name);
+        Assert.StartsWith("Sounds/bank", Assert.Single(Playing()).clip.name);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using GameSparks.Api.Requests;
@@ -83,28 +84,46 @@ public class StoryTests : MenuSceneTest
         }
     }
 
-    /// <summary>Plays a chapter in the story's scene: its first row shows by itself, then taps until it is over.</summary>
+    /// <summary>
+    /// Plays a chapter in the story's scene on a device that writes numbers with a decimal comma:
+    /// its first row shows by itself, then taps until it is over; nothing is placed far off.
+    /// </summary>
     static void Play(Type type, int progress, string first, string last)
     {
-        GameSparksManager.sm_progress[0] = progress;
-        SceneManager.LoadScene(12);
-        EngineHost.Frame();
-        MonoBehaviour chapter = Chapter(type);
-        Run(1f);
-        Assert.Equal(1, type.GetField("dialogNum").GetValue(chapter));
-        HashSet<string> lines = new HashSet<string>();
-        for (int tap = 0; tap < 40 && GameSparksManager.sm_progress[0] == progress; tap++)
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        CultureInfo.CurrentCulture = comma;
+        try
         {
-            chapter.SendMessageTap();
-            for (int i = 0; i < 60 && GameSparksManager.sm_progress[0] == progress; i++)
+            GameSparksManager.sm_progress[0] = progress;
+            SceneManager.LoadScene(12);
+            EngineHost.Frame();
+            MonoBehaviour chapter = Chapter(type);
+            Run(1f);
+            Assert.Equal(1, type.GetField("dialogNum").GetValue(chapter));
+            HashSet<string> lines = new HashSet<string>();
+            float farthest = 0f;
+            for (int tap = 0; tap < 40 && GameSparksManager.sm_progress[0] == progress; tap++)
             {
-                EngineHost.Frame();
-                lines.UnionWith(Shown().Where(l => l != null));
+                chapter.SendMessageTap();
+                for (int i = 0; i < 60 && GameSparksManager.sm_progress[0] == progress; i++)
+                {
+                    EngineHost.Frame();
+                    lines.UnionWith(Shown().Where(l => l != null));
+                    farthest = Math.Max(farthest, EngineHost.SceneObjects().Max(o => o.transform.position.magnitude));
+                }
             }
+            Assert.Contains(lines, l => l.Contains(first));
+            Assert.Contains(lines, l => l.Contains(last));
+            Assert.Equal(progress + 1, GameSparksManager.sm_progress[0]);
+            Assert.InRange(farthest, 0f, 1000f);
         }
-        Assert.Contains(lines, l => l.Contains(first));
-        Assert.Contains(lines, l => l.Contains(last));
-        Assert.Equal(progress + 1, GameSparksManager.sm_progress[0]);
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Theory]

@@ -28,6 +28,21 @@ public class TableTests : TableTest
         Assert.InRange(hand.transform.localEulerAngles.z, 357.4f, 357.6f);
         Assert.True(planes.flipObj.transform.position.y < -4.9f);
         Assert.True(planes.cancelObj.transform.position.y > -0.1f);
+
+        // The object is taken away while it flies: both panels hide.
+        GameSparksManager.objectPlaced = false;
+        Run(2f);
+        Assert.True(planes.cancelObj.transform.position.y < -4.9f);
+
+        // The discus's gauge reads a small tilt on z as small.
+        Object.Destroy(item);
+        GlobalScript.containerSelected = "discus";
+        GameObject discus = Flippable("discus", typeof(NeutralObjectStartScript));
+        EngineHost.Frame();
+        Swipe(1000);
+        discus.transform.localEulerAngles = new Vector3(0, 0, 10);
+        EngineHost.Frame();
+        Assert.Equal(10f, GlobalScript.flipAmount);
     }
 
     [Fact]
@@ -128,14 +143,12 @@ public class TableTests : TableTest
         EngineHost.Frame();
         GameObject coin = GameObject.Find("FlipCoin(Clone)");
         Assert.Equal("FlipCoin", coin.tag);
-        AudioSource bank = coin.GetComponent<AudioSource>();
         Run(1.2f);
         Assert.True(coin.GetComponent<Rigidbody>().isKinematic);
         Assert.True(coin.transform.position.z < -0.1f);
         Run(0.5f);
         Assert.True(coin == null);
-        Assert.True(bank.isPlaying);
-        Assert.StartsWith("Sounds/bank", bank.clip.name);
+        Assert.StartsWith("Sounds/bank", Assert.Single(ScreenTests.Playing()).clip.name);
     }
 
     [Fact]
@@ -229,7 +242,7 @@ public class StairRoomTests : TableTest
         for (int stair = 1; stair <= 5; stair++)
         {
             Swipe(1000);
-            cup.transform.localEulerAngles = new Vector3(0, 180, 0);
+            cup.transform.localEulerAngles = new Vector3(0, 180, 180);
             cup.transform.position = new Vector3(0, 1.1f, 0);
             Run(GlobalScript.flipWaitTime + 0.1f);
             Assert.Equal(stair, GlobalScript.whichStair);

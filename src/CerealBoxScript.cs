@@ -102,9 +102,8 @@ public partial class CerealBoxScript : MonoBehaviour
 
                 // Tilt score: each branch measures how far the box is from lying upside down, 0
                 // meaning exactly inverted. Euler angles read back in 0..360, so the 450 and
-                // negative bounds never match. The first branch alone uses the tighter startY - 1
-                // height limit.
-                if (ez >= 090 && ez <= 270 && ex >= 270 && ex <= 450 && transform.position.y >= startY - 1)
+                // negative bounds never match.
+                if (ez >= 090 && ez <= 270 && ex >= 270 && ex <= 450 && transform.position.y >= startY - 10)
                 {
                     GlobalScript.flipAmount = Mathf.Abs(ez - 180) + Mathf.Abs(ex - 360);
                 }

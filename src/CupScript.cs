@@ -123,8 +123,8 @@ public partial class CupScript : MonoBehaviour
                 ey = Mathf.Round(transform.localEulerAngles.y);
 
                 // Else-if chain: the first matching range wins. The pairs of near-identical
-                // branches overlap, so the later copy never runs. If no branch matches, the
-                // 2-degree snap is skipped.
+                // branches overlap, so the later copy never runs. A reading within 2 degrees is
+                // then snapped to 0.
                 if (ez >= 270 && ez <= 450 && ex >= 270 && ex <= 450 && transform.position.y >= startY - 10)
                 {
                     GlobalScript.flipAmount = Mathf.Abs(ez - 360) + Mathf.Abs(ex - 360);
@@ -157,7 +157,7 @@ public partial class CupScript : MonoBehaviour
                 {
                     GlobalScript.flipAmount = Mathf.Abs(180 - ez) + Mathf.Abs(ex);
                 }
-                else if (GlobalScript.flipAmount <= 2)
+                if (GlobalScript.flipAmount <= 2)
                 {
                     GlobalScript.flipAmount = 0;
                 }

@@ -91,8 +91,9 @@ public partial class MugScript : MonoBehaviour {
 
         } else {
 
-            // Any container other than Mug removes this object, so rb is always set when Update
-            // runs.
+            // Any container other than Mug removes this object at the end of the frame; the
+            // script stops first, so Update never runs without rb.
+            enabled = false;
             Destroy (gameObject);
 
         }

@@ -43,7 +43,7 @@ public partial class menu3dObject: MonoBehaviour {
       Destroy(Instantiate(Resources.Load("SparksMenu", typeof(GameObject)), transform.position, transform.rotation), 1f);
       StartCoroutine(ShakeCanvas(GlobalScript.shakeTime * 5f, GlobalScript.shakeMag * 5f));
       push = new Vector3(px / 2f, py, pz);
-      rb.AddForceAtPosition(push * 2f, transform.localPosition, ForceMode.VelocityChange);
+      rb.AddForceAtPosition(push * 2f, transform.position, ForceMode.VelocityChange);
       twist = new Vector3(Random.Range(1f, 200f) - 100f, Random.Range(1f, 200f) - 100f, Random.Range(1f, 200f) - 100f);
       rb.AddTorque(twist * 4f);
       wTime = Time.time;

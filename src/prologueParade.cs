@@ -294,10 +294,11 @@ public partial class prologueParade : MonoBehaviour
             // float.Parse throws FormatException on text that is not a number, so every coordinate
             // cell must hold a numeric string.
             speech.transform.localPosition = new Vector3(float.Parse(dialog[dialogNum, 4], CultureInfo.InvariantCulture), float.Parse(dialog[dialogNum, 5], CultureInfo.InvariantCulture), float.Parse(dialog[dialogNum, 6], CultureInfo.InvariantCulture));
-            // Default bubble sizes are reset for every row so the larger ribbon size from the ""
-            // case does not carry over.
+            // Default bubble sizes and the prompt's spot are reset for every row so the larger
+            // ribbon size and lower prompt from the "" case do not carry over.
             speech.GetComponent<RectTransform>().sizeDelta = new Vector2(600f, 300f);
             speech.GetComponentInChildren<Text>().GetComponent<RectTransform>().sizeDelta = new Vector2(500f, 250f);
+            message.transform.localPosition = new Vector3(340f, -35f, 0f);
             // The direction column picks the bubble style. A value matching no case keeps the
             // previous sprite and active state.
             switch (dialog[dialogNum, 3])

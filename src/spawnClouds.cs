@@ -25,6 +25,8 @@ public partial class spawnClouds : MonoBehaviour
 		inBetween = Random.Range (1, 31) / 10f;
 		cloudSpawnTime = 0;
 		xStop = cloudXStop.transform.position.x;
+		// The count starts again with this scene's clouds.
+		numClouds = 0;
 		// The six start clouds are scattered across x from -19 to 18 instead of all appearing at
 		// the start marker.
 		spawnIt (true);
@@ -33,8 +35,6 @@ public partial class spawnClouds : MonoBehaviour
 		spawnIt (true);
 		spawnIt (true);
 		spawnIt (true);
-		// Set after the six spawns, so the counter reads 4 even though six clouds now exist.
-		numClouds = 4;
 	}
 	void Update ()
 	{
@@ -61,9 +61,8 @@ public partial class spawnClouds : MonoBehaviour
 	            );
 			}			
 			numClouds++;
-			// The raw components are not normalized, so the y value of 1 to 30 does not map to an
-			// angle in degrees.
-			spawnRotation = new Quaternion (0, Random.Range (1, 31), 0, 0);			
+			// A turn of 1 to 30 degrees about y.
+			spawnRotation = Quaternion.Euler (0, Random.Range (1, 31), 0);			
 			// Loads one of the prefabs Cloud1 to Cloud4 from Resources; the int upper bound of 5
 			// is excluded.
 			cloudNum = Random.Range (1, 5);

@@ -64,15 +64,14 @@ public class FlipTests : TableTest
     }
 
     [Fact]
-    public void AnUnchosenMugThrowsOnceIsRemovedAndTheChosenObjectScores()
+    public void AnUnchosenMugIsRemovedAndTheChosenObjectScores()
     {
         GlobalScript.containerSelected = "bottle";
         GameObject item = Flippable("bottle", typeof(BottleScript));
         GameObject mug = Flippable("Mug", typeof(MugScript));
         EngineHost.Frame();
         Assert.True(mug == null);
-        Assert.IsType<NullReferenceException>(Assert.Single(EngineHost.Exceptions));
-        EngineHost.Exceptions.Clear();
+        Assert.Empty(EngineHost.Exceptions);
         FlipAndLand(item, new Vector3(0, 0, 180));
         Assert.Equal(1, GlobalScript.bottleFlip);
     }

@@ -36,7 +36,9 @@ namespace UnityEngine.XR.iOS
                         // Set before spawning because Moved touches repeat every frame and would
                         // otherwise drop again.
                         GameSparksManager.objectPlaced = true;
-                        Quaternion startRot = m_HitTransform.rotation;
+                        // The hit's rotation as Euler degrees in x, y and z, as the offsets below
+                        // and the Instantiate call read them.
+                        Quaternion startRot = new Quaternion (m_HitTransform.eulerAngles.x, m_HitTransform.eulerAngles.y, m_HitTransform.eulerAngles.z, 0);
                         Debug.Log("FLIPIT nul - pre startRot settting");
                         if (GlobalScript.containerSelected == "WaterJug") {
                             // Only x, y and z are read later, as Euler degrees at the Instantiate

@@ -244,10 +244,11 @@ public partial class CupScript : MonoBehaviour
 
                 ez = Mathf.Round(transform.localEulerAngles.z);
                 ex = Mathf.Round(transform.localEulerAngles.x);
+                ey = Mathf.Round(transform.localEulerAngles.y);
                 // The cup has wider tolerances than the box, about 15 degrees around 180 and 5
-                // around 0/360. An upside-down reading comes through x or z; a turn about y alone
-                // leaves the cup upright.
-                if ((ex >= -5 && ex <= 5 && ez >= 165 && ez <= 195) || (ex >= 357 && ex <= 363 && ez >= 165 && ez <= 195) || (ex >= 165 && ex <= 195 && ((ez >= -5 && ez <= 5) || (ez >= 357 && ez <= 363)) && transform.position.y >= startY - 1))
+                // around 0/360. An upside-down reading can come through y as well as through x or
+                // z, but a turn about y alone leaves the cup upright, so z must read 180 too.
+                if (((ey >= 165 && ey <= 195) && ((ex >= -5 && ex <= 5) || (ex >= 357 && ex <= 363)) && ez >= 165 && ez <= 195) || ((ex >= -5 && ex <= 5 && ez >= 165 && ez <= 195) || (ex >= 357 && ex <= 363 && ez >= 165 && ez <= 195) || (ex >= 165 && ex <= 195 && ((ez >= -5 && ez <= 5) || (ez >= 357 && ez <= 363)) && transform.position.y >= startY - 1)))
                 {
                     if (!GlobalScript.flipCanceled)
                     {

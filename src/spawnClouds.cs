@@ -45,7 +45,7 @@ public partial class spawnClouds : MonoBehaviour
 
 	void spawnIt (bool first)
 	{
-		// Spawning stops once the counter reaches 30; this script never lowers it again.
+		// Spawning stops once the counter reaches 30; only the next scene start lowers it again.
 		if (numClouds < 30) {
 			if (first) {
 				spawnPosition = new Vector3 (

@@ -327,7 +327,7 @@ public partial class BatteryScript : MonoBehaviour
 
 
             GlobalScript.soundDelta = (Time.time - GlobalScript.soundTime);
-            objVel = Mathf.Abs(rb.velocity.x) + Mathf.Abs((float)rb.velocity.y) + Mathf.Abs((float)rb.velocity.z);
+            objVel = Mathf.Abs(rb.velocity.x) + Mathf.Abs(rb.velocity.y) + Mathf.Abs(rb.velocity.z);
 
             if (GlobalScript.containerSelected == "Battery")
             {

@@ -284,7 +284,7 @@ public partial class CupScript : MonoBehaviour
                                 GameSparksManager.sm_progress[0]++;
                                 Debug.Log("saving GameSparksManager.sm_progress[0] = " + GameSparksManager.sm_progress[0]);
                                 new GameSparks.Api.Requests.LogEventRequest().SetEventKey(GameSparksManager.sm_locknames[0]).SetEventAttribute("scorer", GameSparksManager.sm_progress[0]).Send((setFlipsResponse) => {
-                                    if (setFlipsResponse.HasErrors) { Debug.Log("FLIPIT nul - setting " + GameSparksManager.sm_locknames[0] + " set didn't work : " + setFlipsResponse.Errors.JSON.ToString()); }
+                                    if (setFlipsResponse.HasErrors) { Debug.Log("FLIPIT nul - setting " + GameSparksManager.sm_locknames[0] + " set didn't work : " + setFlipsResponse.Errors.JSON); }
 
                                     // loading guards against opening several wait overlays or
                                     // scene loads if more replies arrive.

@@ -135,9 +135,9 @@ public partial class CylinderScript : MonoBehaviour
 						GlobalScript.tooWeakFlip ();
 					} else {
 						if (SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR") {
-							flickPoint = new Vector3 (transform.position.x + (float)0.0, transform.position.y + (float)1.008, transform.position.z - (float)0.53); 
+							flickPoint = new Vector3 (transform.position.x + 0f, transform.position.y + 1.008f, transform.position.z - 0.53f); 
 						} else {
-							flickPoint = new Vector3 ((float)0.0, (float)1.008, (float)-0.53); 
+							flickPoint = new Vector3 (0f, 1.008f, -0.53f); 
 						}
 						rb.isKinematic = false;
 						rb.AddForceAtPosition (flickDir * 150f, flickPoint);

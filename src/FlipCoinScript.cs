@@ -79,7 +79,7 @@ public partial class FlipCoinScript : MonoBehaviour
 				{
 					coinPhase = 3;
 					startTime = Time.time;
-					coinrb.AddTorque(new Vector3((float)UnityEngine.Random.Range(1, 18), (float)UnityEngine.Random.Range(1, 18), (float)UnityEngine.Random.Range(1, 18)));
+					coinrb.AddTorque(new Vector3(UnityEngine.Random.Range(1, 18), UnityEngine.Random.Range(1, 18), UnityEngine.Random.Range(1, 18)));
 				}
 			}
 			if(coinPhase == 3)

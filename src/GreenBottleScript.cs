@@ -125,9 +125,9 @@ public partial class GreenBottleScript : MonoBehaviour
 					// Compared with the cylinder, x is not scaled down and z is y/3.
 					flickDir = new Vector3 (x, y, y / 3);
 					if (SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR") {
-						flickPoint = new Vector3 (transform.position.x + (float)0.0, transform.position.y + (float)1.008, transform.position.z - (float)0.53); 
+						flickPoint = new Vector3 (transform.position.x + 0f, transform.position.y + 1.008f, transform.position.z - 0.53f); 
 					} else {
-						 flickPoint = new Vector3 ((float)0.0, (float)1.008, (float)-0.53); 
+						 flickPoint = new Vector3 (0f, 1.008f, -0.53f); 
 					}
 					flickAmount = Mathf.Abs (flickDir.x) + Mathf.Abs (flickDir.y) + Mathf.Abs (flickDir.z);
 				

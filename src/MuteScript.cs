@@ -36,6 +36,6 @@ public class MuteScript : MonoBehaviour {
 			AudioListener.pause = true;
 			GlobalScript.allMuted = "yes";
 		}
-		PlayerPrefs.SetString ("muted", GlobalScript.allMuted.ToString ());
+		PlayerPrefs.SetString ("muted", GlobalScript.allMuted);
 	}
 }

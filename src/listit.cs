@@ -116,7 +116,7 @@ public class listit : MonoBehaviour
                 ListText.GetComponent<Text>().text = lboardtext;
                 foreach (GameSparks.Api.Responses.LeaderboardDataResponse._LeaderboardData entry in response.Data)
                 {
-                    int rank = (int)(entry.Rank);
+                    int rank = (int)entry.Rank;
                     string lUserName = entry.UserName;
                     string lUserId = entry.UserId;
                     // Scores keep their last three characters after left-padding with spaces, so 7

@@ -298,7 +298,7 @@ public partial class prologueMeetthefamily : MonoBehaviour
 
 
            discusX = float.Parse(dialog[dialogNum, 14], CultureInfo.InvariantCulture);
-           discusY = float.Parse(dialog[dialogNum, dialogLength], CultureInfo.InvariantCulture);
+           discusY = float.Parse(dialog[dialogNum, 15], CultureInfo.InvariantCulture);
            discusZ = float.Parse(dialog[dialogNum, 16], CultureInfo.InvariantCulture);
 
            

@@ -47,7 +47,7 @@ public partial class prologueParade : MonoBehaviour
     public int dialogNum;
     /// <summary>
     /// Every script table is indexed by dialogNum, so each one must have at least this many rows.
-    /// The tables declared with [29, n] fail to compile if their row count differs.
+    /// The tables declared with [dialogLength, n] fail to compile if their row count differs.
     /// </summary>
     public const int dialogLength = 29;
     /// <summary>
@@ -438,7 +438,7 @@ public partial class prologueParade : MonoBehaviour
     /// Per-row discus face and target position. Columns 1 and 2 are sprite names, and they are
     /// applied in the order mouth, then eyes.
     /// </summary>
-    public string[,] discusscript = new string[29, 6]{
+    public string[,] discusscript = new string[dialogLength, 6]{
         //picture,         eye,                                    mouth,               x,     y,      z
         { "0",             "cupeyesCuriousLeft",               "cupmouthdespondent",        "1.618", "0.0899", "1.216" },
         { "1",            "cupeyesCuriousLeft",                   "cupmouthdespondent",         "1.618", "0.0899", "1.216" },
@@ -477,7 +477,7 @@ public partial class prologueParade : MonoBehaviour
     /// The visible column (5) is read in screenTap, so it decides visibility for the row about to
     /// play. The x, y, z columns are targets in world space.
     /// </summary>
-    public string[,] pitcherscript = new string[29, 6]{
+    public string[,] pitcherscript = new string[dialogLength, 6]{
         //picture,         unused,          x,     y,      z, visible
         { "0",             "",               "2.844", "4.698", "2.441", "false" },
         { "1",            "",                   "2.844", "4.698", "2.441", "false" },
@@ -514,7 +514,7 @@ public partial class prologueParade : MonoBehaviour
     /// Same layout as pitcherscript: the visible column is read in screenTap and x, y, z are
     /// world-space targets.
     /// </summary>
-    public string[,] greenbottlescript = new string[29, 6]{
+    public string[,] greenbottlescript = new string[dialogLength, 6]{
         //picture,         unused,          x,     y,      z, visible
         { "0",             "",               "2.61", "4.698", "2.207", "false" },
         { "1",            "",                   "2.61", "4.698", "2.207", "false" },
@@ -552,7 +552,7 @@ public partial class prologueParade : MonoBehaviour
     /// Column 1 is the bubble text, column 3 the bubble style (left, right, "" or none) and columns
     /// 4..6 the bubble's localPosition in canvas units. Column 2 is not read.
     /// </summary>
-    public string[,] dialog = new string[29, 7]{
+    public string[,] dialog = new string[dialogLength, 7]{
         //picture,         words,                                    option,               direction,      x,     y,      z
         { "0",             "Guess we missed\nmost of the parade.",     "discus",    "left", "266", "150", "0" },
         { "1",            "At least we get to see the white MacGuffin Cube.",  "discus",          "left","266", "150", "0" },
@@ -596,7 +596,7 @@ public partial class prologueParade : MonoBehaviour
     /// x, y, z values on those rows are never reached because the lerp stops once katana1 is
     /// non-kinematic.
     /// </summary>
-    public string[,] frontkatanascript = new string[29, 5]{
+    public string[,] frontkatanascript = new string[dialogLength, 5]{
         //picture,         x,     y,      z, alive
         { "0",             "2.7927", "-0.1881", "0.976", "true" },
         { "1",             "2.736", "-0.1881", "0.9219", "true" },
@@ -636,7 +636,7 @@ public partial class prologueParade : MonoBehaviour
     /// after the fade-in that follows the last row whose alive column is "true", here the row after
     /// row 2.
     /// </summary>
-    public string[,] firstpairscript = new string[29, 8]{
+    public string[,] firstpairscript = new string[dialogLength, 8]{
         //picture,         x,     y,      z, backx, backy, backz, alive car 
         { "0",             "0", "0", "0","2.106", "-0.192", "0.3329", "true" },
         { "1",             "0", "0", "0","1.944", "-0.192899", "0.1974", "true" },
@@ -672,7 +672,7 @@ public partial class prologueParade : MonoBehaviour
     /// Same layout as firstpairscript. Its alive column ends one row later, so this pair drops
     /// after the first pair.
     /// </summary>
-    public string[,] secondpairscript = new string[29, 8]{
+    public string[,] secondpairscript = new string[dialogLength, 8]{
         //picture,         x,     y,      z, backx, backy, backz, alive car 
         { "0",             "0", "0", "0","2.344", "-0.216", "0.4909", "true" },
         { "1",             "0", "0", "0","2.106", "-0.216", "0.3329", "true" },
@@ -707,7 +707,7 @@ public partial class prologueParade : MonoBehaviour
     /// <summary>
     /// Same layout again. This pair is the last of the three to drop.
     /// </summary>
-    public string[,] thirdpairscript = new string[29, 8] {
+    public string[,] thirdpairscript = new string[dialogLength, 8] {
         //picture,         x,     y,      z, backx, backy, backz, alive car 
         { "0",             "0", "0", "0","2.496", "-0.192", "0.6652", "true" },
         { "1",             "0", "0", "0","2.344", "-0.192", "0.4909", "true" },
@@ -744,7 +744,7 @@ public partial class prologueParade : MonoBehaviour
     /// Column 1 names the helicopter marker (start, land or leave) used during the fade-in of each
     /// row.
     /// </summary>
-    public string[,] choppascript = new string[29, 2] {
+    public string[,] choppascript = new string[dialogLength, 2] {
         //picture,         start/land/leave
         { "0",             "start" },
         { "1",             "start" },
@@ -781,7 +781,7 @@ public partial class prologueParade : MonoBehaviour
     /// Columns 1..3 are local Euler angles in degrees and 4..6 are the world position. Column 7 is
     /// not read.
     /// </summary>
-    public string[,] cubetruckscript = new string[29, 8]{
+    public string[,] cubetruckscript = new string[dialogLength, 8]{
         //picture,         rotx,     roty,      rotz,  x,     y,      z, alive
         { "0",             "270", "50.061", "0","3.152", "-0.0572", "1.2492", "false" },
         { "1",            "270", "50.061", "0","3.0857", "-0.0954", "1.1937", "false" },

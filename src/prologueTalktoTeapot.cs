@@ -37,8 +37,7 @@ public partial class prologueTalktoteapot : MonoBehaviour
     public int dialogNum;
 
     /// <summary>
-    /// Number of dialog rows, and also read in moveStory as the column index of the teapot z value;
-    /// both happen to be 11, so changing this changes both.
+    /// Number of dialog rows.
     /// </summary>
     public const int dialogLength = 11;
     /// <summary>
@@ -235,7 +234,7 @@ public partial class prologueTalktoteapot : MonoBehaviour
             // Teapot speak
             teapotX = float.Parse(dialog[dialogNum, 9], CultureInfo.InvariantCulture);
             teapotY = float.Parse(dialog[dialogNum, 10], CultureInfo.InvariantCulture);
-            teapotZ = float.Parse(dialog[dialogNum, dialogLength], CultureInfo.InvariantCulture);
+            teapotZ = float.Parse(dialog[dialogNum, 11], CultureInfo.InvariantCulture);
             
             dialogNum++;
             return;

@@ -422,24 +422,24 @@ public partial class NeutralObjectStartScript : MonoBehaviour
 
 	void OnCollisionEnter(Collision other) {
 		if (firstRan == true) {
-			string s;
+			string objTag;
 			// Reads the first contact; a collision always reports at least one.
 			ContactPoint contact = other.contacts [0];
 			Vector3 pos = contact.point;
 			// In AR, or against a body without a rigidbody, every hit counts as the table and
 			// effects sit at the object.
 			if (SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR" || other.rigidbody == null) {
-				s = "Table";
+				objTag = "Table";
 				pos = transform.position; 
 			} else {
-				s = other.rigidbody.tag;
+				objTag = other.rigidbody.tag;
 			}
 			GlobalScript.soundDelta = Time.time - GlobalScript.soundTime; 
 			objVel = Mathf.Abs (rb.velocity.x) + Mathf.Abs (rb.velocity.y) + Mathf.Abs (rb.velocity.z);
 			// Effects need a summed speed of 0.75 or more, and equal speeds in a row are skipped
 			// as repeat reports of one impact.
 			if (objVel >= 0.75 && objVelPrev != objVel) {
-				if (s == "Table" && !firstSetOnTable || (SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR") && !firstSetOnTable) {
+				if (objTag == "Table" && !firstSetOnTable || (SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR") && !firstSetOnTable) {
 					// The first hard landing after 0.2 s shakes the camera; later bounces only
 					// spark if 0.3 s passed since the last sound.
 					if (firstShake && Time.time - flipTime > 0.2f) {

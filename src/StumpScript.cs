@@ -229,22 +229,22 @@ public partial class StumpScript : MonoBehaviour
 	private void OnCollisionEnter (Collision other)
 	{
 		if (firstRan) {
-			string d;
+			string objTag;
 			// contacts[0] assumes the collision has at least one contact point.
 			ContactPoint contact = other.contacts [0];
 			Vector3 pos = contact.point;
 			// In the AR scenes, or against an object without a rigidbody, every hit counts as a
 			// table hit placed at the object's own position.
 			if (SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR" || other.rigidbody == null) {
-				d = "Table";		
+				objTag = "Table";		
 				pos = transform.position;
 			} else {
-				d = other.rigidbody.tag;
+				objTag = other.rigidbody.tag;
 			}
 			GlobalScript.soundDelta = Time.time - GlobalScript.soundTime;
 			objVel = Mathf.Abs (rb.velocity.x) + Mathf.Abs (rb.velocity.y) + Mathf.Abs (rb.velocity.z);
 			if (GlobalScript.containerSelected == "stump" && objVel >= 0.75 && objVelPrev != objVel) {				
-				if ((d == "Table" && !firstSetOnTable) || ((SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR" ) && !firstSetOnTable)) {					
+				if ((objTag == "Table" && !firstSetOnTable) || ((SceneManager.GetActiveScene ().name == "cupwarsARKit" || SceneManager.GetActiveScene ().name == "cupwarsAR" ) && !firstSetOnTable)) {					
 					// The first hard table hit more than 0.2 s after a flip shakes the camera
 					// once; later hits only spark, and only when more than 0.5 s has passed since
 					// soundTime.

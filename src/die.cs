@@ -373,22 +373,22 @@ public partial class die : MonoBehaviour
 			// Sparks and bounce sounds need a changed speed of at least 0.5, and a throw already
 			// started.
 			ContactPoint contact = other.contacts[0];
-			string ter = "Table";
+			string objTag = "Table";
 			Vector3 sparkPoint = contact.point;
 			if(SceneManager.GetActiveScene().name == "cupwarsARKit" || SceneManager.GetActiveScene().name == "cupwarsAR")
 			{
-				ter = "Table";
+				objTag = "Table";
 				sparkPoint = transform.position;
 			}
 			else
 			{
-				ter = "Table";
+				objTag = "Table";
 			}
 			GlobalScript.soundDelta = Time.time-GlobalScript.soundTime;
 			objVel = rb.velocity.magnitude;
 			if(objVel >= 0.5 && objVelPrev != objVel)
 			{
-				if((ter=="Table" && firstSetOnTable==false) || (SceneManager.GetActiveScene().name == "cupwarsARKit" || SceneManager.GetActiveScene().name == "cupwarsAR") && firstSetOnTable==false)
+				if((objTag=="Table" && firstSetOnTable==false) || (SceneManager.GetActiveScene().name == "cupwarsARKit" || SceneManager.GetActiveScene().name == "cupwarsAR") && firstSetOnTable==false)
 				{
 					// The first bounce after a flick plays at once; later ones wait half a second
 					// since the last sound.

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 
-public partial class BackScript : MonoBehaviour
+public class BackScript : MonoBehaviour
 {
     private Vector3 push;
     private Vector3 twist;

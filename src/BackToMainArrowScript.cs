@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class BackToMainArrowScript : MonoBehaviour {
+public class BackToMainArrowScript : MonoBehaviour {
 	Vector3 newMenuCameraPos;
 	Vector3 newMenuCameraLookAt;
 	Vector3 newBankPos;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class BatteryScript : MonoBehaviour
+public class BatteryScript : MonoBehaviour
 {
     private Vector3 StartPos;
     private Vector3 StartLPos;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 
 
-public partial class CameraBounceScript : MonoBehaviour
+public class CameraBounceScript : MonoBehaviour
 {
     Vector3 origCameraPos;
     Vector3 newCameraPos1;

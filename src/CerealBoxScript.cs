@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class CerealBoxScript : MonoBehaviour
+public class CerealBoxScript : MonoBehaviour
 {
     private Vector3 StartPos;
     private Vector3 StartLPos;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class FlipCoinScript : MonoBehaviour 
+public class FlipCoinScript : MonoBehaviour 
 {
 	public Vector3 scoreCoinPos;
 	public Vector3 mainCameraPos;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Facebook.Unity;
 
-public partial class FlipItTimeScript : MonoBehaviour
+public class FlipItTimeScript : MonoBehaviour
 {
 	Vector3 flipItTimeShowPos;
 	Vector3 flipItTimeHidePos;

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Facebook.Unity;
 
-public partial class GreenBottleScript : MonoBehaviour
+public class GreenBottleScript : MonoBehaviour
 {
 	private Vector3 StartPos;
 	private Vector3 StartLPos;

@@ -7,7 +7,7 @@ using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using UnityEngine.SceneManagement;
 
-public partial class InaRowStatusScript : MonoBehaviour {
+public class InaRowStatusScript : MonoBehaviour {
 	Vector3 showPos;
 	Vector3 hidePos;
 

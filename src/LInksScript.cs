@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class LInksScript: MonoBehaviour {
+public class LInksScript: MonoBehaviour {
   Vector3 push;
   Vector3 twist;
   Rigidbody rb;

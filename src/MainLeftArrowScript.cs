@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class MainLeftArrowScript : MonoBehaviour {
+public class MainLeftArrowScript : MonoBehaviour {
 	Vector3 newMenuCameraPos;
 	Vector3 newBankPos;
 

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class MainRightArrowScript : MonoBehaviour {
+public class MainRightArrowScript : MonoBehaviour {
 	Vector3 newMenuCameraPos;
 	Vector3 newBankPos;
 

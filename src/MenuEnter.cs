@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class MenuEnter: MonoBehaviour {
+public class MenuEnter: MonoBehaviour {
   Vector3 origPos;
   Quaternion origRot;
   Vector3 startPos;

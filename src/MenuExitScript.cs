@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class MenuExitScript: MonoBehaviour {
+public class MenuExitScript: MonoBehaviour {
   Vector3 push;
   Vector3 twist;
   Rigidbody rb;

@@ -13,7 +13,7 @@ using Facebook.Unity;
 using System;
 using UnityEngine.EventSystems;
 
-public partial class MugScript : MonoBehaviour {
+public class MugScript : MonoBehaviour {
     private Vector3 StartPos;
     private Vector3 StartLPos;
     private Quaternion StartLRot;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class NeutralObjectStartScript : MonoBehaviour
+public class NeutralObjectStartScript : MonoBehaviour
 {	
 	private Vector3 StartPos;
 	private Vector3 StartLPos;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class Scanning : MonoBehaviour
+public class Scanning : MonoBehaviour
 {
 	public GameObject scanDownPosObj;
 	public GameObject scanUpPosObj;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class StatusPlanesScript : MonoBehaviour
+public class StatusPlanesScript : MonoBehaviour
 {
 	Vector3 statusShowPos;
 	Vector3 statusHidePos;

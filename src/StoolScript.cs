@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class StoolScript : MonoBehaviour
+public class StoolScript : MonoBehaviour
 {
 	private Vector3 StartPos;
 	private Vector3 StartLPos;

@@ -5,7 +5,7 @@ using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 
 
-public partial class StorySelect : MonoBehaviour {
+public class StorySelect : MonoBehaviour {
 	private Vector3 unlockSmall;
 	private Vector3 unlockBig;
 	private Vector3 origScale;

@@ -4,7 +4,7 @@ using GameSparks.Core;
 
 
 
-public partial class TableSelect : MonoBehaviour {
+public class TableSelect : MonoBehaviour {
 	private Vector3 unlockSmall;
 	private Vector3 unlockBig;
 	private Vector3 origScale;

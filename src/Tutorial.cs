@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class Tutorial : MonoBehaviour {
+public class Tutorial : MonoBehaviour {
 	Vector3 pos1;
 	Vector3 pos2;
 

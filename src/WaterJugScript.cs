@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class WaterJugScript : MonoBehaviour
+public class WaterJugScript : MonoBehaviour
 {
     private Vector3 StartPos;
     private Vector3 StartLPos;

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class WineScript : MonoBehaviour
+public class WineScript : MonoBehaviour
 {
     private Vector3 StartPos;
     private Vector3 StartLPos;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class alterGravity : MonoBehaviour 
+public class alterGravity : MonoBehaviour 
 {
 	float tme;
 	AudioSource wind;

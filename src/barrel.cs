@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class barrel : MonoBehaviour
+public class barrel : MonoBehaviour
 {
 
     /// <summary>

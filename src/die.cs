@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class die : MonoBehaviour
+public class die : MonoBehaviour
 {
 	Vector3 StartPos;
 	Quaternion StartRot;

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public partial class gearBall : MonoBehaviour
+public class gearBall : MonoBehaviour
 {
 	float lifetime;
 	Rigidbody rb;

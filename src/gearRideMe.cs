@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 using Facebook.Unity;
 
-public partial class gearRideMe : MonoBehaviour
+public class gearRideMe : MonoBehaviour
 {
 	Vector3 origScale;
 	Vector3 otherScale;

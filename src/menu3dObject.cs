@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public partial class menu3dObject: MonoBehaviour {
+public class menu3dObject: MonoBehaviour {
   Vector3 mainCameraPos;
   Vector3 startPos;
   static Vector3 startWrapperPos;

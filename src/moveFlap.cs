@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class moveFlap : MonoBehaviour {
+public class moveFlap : MonoBehaviour {
 
 	bool forward = false;
 

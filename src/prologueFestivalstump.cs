@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Globalization;
 
-public partial class prologueFestivalstump : MonoBehaviour
+public class prologueFestivalstump : MonoBehaviour
 {
     Vector3 txtPos;
     Vector3 markerPos;

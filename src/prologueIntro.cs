@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-public partial class prologueIntro : MonoBehaviour
+public class prologueIntro : MonoBehaviour
 {
     Vector3 txtPos;
     //text Pane graphic. the border thing

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Globalization;
 using UnityEngine.UI;
 
-public partial class prologueLivingunder : MonoBehaviour
+public class prologueLivingunder : MonoBehaviour
 {
     Vector3 txtPos;
     Vector3 vuzPos;

@@ -2,7 +2,7 @@ using UnityEngine.UI;
 using UnityEngine;
 using System.Globalization;
 
-public partial class prologueMeetthefamily : MonoBehaviour
+public class prologueMeetthefamily : MonoBehaviour
 {
     Vector3 txtPos;
     /// <summary>

@@ -3,7 +3,7 @@ using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
 using System.Globalization;
 
-public partial class prologueParade : MonoBehaviour
+public class prologueParade : MonoBehaviour
 {
     Vector3 txtPos;
     Vector3 cupPos, discusPos, pitcherPos, greenbottlePos, firstpairPos, secondpairPos, thirdpairPos, frontkatanaPos, cubetruckPos, cubetruckRot;

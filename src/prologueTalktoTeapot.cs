@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using System.Globalization;
 
-public partial class prologueTalktoteapot : MonoBehaviour
+public class prologueTalktoteapot : MonoBehaviour
 {
     Vector3 txtPos;
     // Each Dialog has:  String of Text, "teapot", "cup" or "" for who talks, sprite names for cup eyes and mouth,

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class pushCar : MonoBehaviour
+public class pushCar : MonoBehaviour
 {
 	private float lifetime;
 	private float dx;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class rainbowConnection : MonoBehaviour
+public class rainbowConnection : MonoBehaviour
 {
 	private int stage = 2;
 	private float travelStart;

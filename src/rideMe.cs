@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class rideMe : MonoBehaviour
+public class rideMe : MonoBehaviour
 {
 	Vector3 origScale;
 	Vector3 otherScale;

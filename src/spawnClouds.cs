@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class spawnClouds : MonoBehaviour
+public class spawnClouds : MonoBehaviour
 {
 
 	public GameObject cloudXStart;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class storyMessage : MonoBehaviour {
+public class storyMessage : MonoBehaviour {
     public GameObject messHideObj;
     public GameObject messShowObj;
 

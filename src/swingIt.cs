@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class swingIt : MonoBehaviour
+public class swingIt : MonoBehaviour
 {
 	bool forward;
 	public GameObject swingStart;

@@ -352,7 +352,7 @@ public class BottleScript : MonoBehaviour
                         if (firstShake && (Time.time - flipTime > 0.2f))
                         {
                             StartCoroutine(GlobalScript.Shake(GlobalScript.shakeTime, GlobalScript.shakeMag));
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject, 1);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1);
 
                             firstShake = false;
                             GlobalScript.playBounce();
@@ -360,7 +360,7 @@ public class BottleScript : MonoBehaviour
                         }
                         else if (GlobalScript.soundDelta > 0.5f)
                         {
-                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity) as GameObject, 1);
+                            Destroy(Instantiate(Resources.Load("Sparks", typeof(GameObject)), pos, Quaternion.identity), 1);
                             GlobalScript.playBounce();
                         }
 

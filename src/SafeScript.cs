@@ -15,7 +15,7 @@ public class SafeScript : MonoBehaviour
 		// Two seconds after spawning the object explodes, leaving an effect that is removed after
 		// 1 s.
 		if (Time.time - startTime > 2) {
-			Destroy (Instantiate (Resources.Load ("MenuSelectExplosion", typeof(GameObject)), transform.position, transform.rotation) as GameObject, 1f); 
+			Destroy (Instantiate (Resources.Load ("MenuSelectExplosion", typeof(GameObject)), transform.position, transform.rotation), 1f); 
 			Destroy (this.gameObject); 
 		}
        
